@@ -1,0 +1,1428 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Security;
+
+internal unsafe partial class Module
+{
+    /// <summary>
+    /// Native entry points below run without the managed security stack walk; every pointer passed
+    /// must stay valid for the whole call.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void* memmove(void* p0, void* p1, uint p2);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void delete(void* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void* @new(uint p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern CUnmanagedAutoScan.CFeedback* ConstructFeedback(CUnmanagedAutoScan.CFeedback* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void StringLengthError(std._String_base* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxQueryExceptionSize();
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxDetectRethrow(void* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void StringRangeError(std._String_base* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern uint strlen(sbyte* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern CUnmanagedAutoScan* ConstructScanner(CUnmanagedAutoScan* p0, CUnmanagedAutoScan.CFeedback* p1);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void DestroyScanner(CUnmanagedAutoScan* p0);
+
+    /// <summary>
+    /// The native result is a one-byte bool, so it is marshalled as U1 rather than a four-byte
+    /// value.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static extern bool Scan(CUnmanagedAutoScan* p0, sbyte* p1, sbyte** p2, int p3, sbyte** p4);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void* AllocateRaw(uint p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void ReleaseScanner(CUnmanagedAutoScan* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void DestroyException(exception* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void FreeRaw(void* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern exception* ConstructException(exception* p0, exception* p1);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern exception* ConstructException(exception* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static extern bool ScanPixelLevel(CUnmanagedAutoScan* p0, tagPixelLevel p1, sbyte** p2, std.c* p3, int* p4, int* p5, int p6, int p7);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static extern bool ScanPixelLevel(CUnmanagedAutoScan* p0, tagPixelLevel p1, sbyte** p2, std.c* p3);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static extern bool ScanSubImage(CUnmanagedAutoScan* p0, tagSubImage p1, sbyte** p2, std.c* p3, int* p4, int* p5, int* p6, int p7, int p8, int p9);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static extern bool ScanByName(CUnmanagedAutoScan* p0, sbyte* p1, sbyte** p2, std.c* p3);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static extern bool ScanObject(CUnmanagedAutoScan* p0, tagObject p1, sbyte** p2, std.c* p3, int* p4, int* p5, int p6, int p7);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static extern bool ScanByPath(CUnmanagedAutoScan* p0, sbyte* p1, sbyte** p2, std.c* p3);
+
+    ///<summary>
+    ///C++ inline function: copies the character at _Right into _Left
+    /// <param name="_Left">Argument _Left</param>
+    /// <param name="_Right">Argument _Right</param>
+    /// </summary>
+    public static void AssignChar(sbyte * _Left, sbyte * _Right)
+    {
+        *_Left = *_Right;
+    }
+
+    ///<summary>
+    ///C++ inline function: char* _Copy_impl(const char* _First1, const char* _First2, size_t _Count)
+    /// <param name="_First1">Argument _First1</param>
+    /// <param name="_First2">Argument _First2</param>
+    /// <param name="_Count">Argument _Count</param>
+    /// </summary>
+    public static sbyte* MoveChars(sbyte * _First1, sbyte * _First2, uint _Count)
+    {
+        // memmove is used so that overlapping source and destination ranges still copy correctly.
+        return (sbyte*)memmove((void *)_First1, (void *)_First2, _Count);
+    }
+
+    ///<summary>
+    ///C++ inline function: copy constructor of a stateless allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.a* ConstructAllocator(std.a * p, std.a * __unnamed000)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: void Feedback::FeedResult(int nItemsFound)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="nItemsFound">Argument nItemsFound</param>
+    /// </summary>
+    public static void FeedResult(Feedback * p, int nItemsFound)
+    {
+    }
+
+    ///<summary>
+    ///C++ inline function: basic_string<char,std::char_traits<char>,std::allocator<char> >::basic_string(const basic_string& _Right)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Right">Argument _Right</param>
+    /// </summary>
+    public static std.b* ConstructString(std.b* p, std.b* _Right)
+    {
+        *((int*)((byte*)p + 24)) = 15;
+        *((int*)((byte*)p + 20)) = 0;
+        *((sbyte*)((byte*)p + 4)) = 0;
+        // Starts from the empty inline state (capacity 15, size 0, zero first char) so the
+        // assignment sees a valid empty string; 4294967295 as the count means copy all of _Right
+        // from position 0.
+        br(p, _Right, 0, 4294967295u);
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: allocates an empty handle and stores it at p
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static g* CreateRoot(g * p)
+    {
+        System.Runtime.InteropServices.GCHandle m_hGCHandle;
+        // The handle starts with no target so that it can be created before the managed object
+        // exists; SetRoot fills it in later.
+        m_hGCHandle = System.Runtime.InteropServices.GCHandle.Alloc(null);
+        // The handle is stored as a 32-bit value, so this layout only holds where pointers are
+        // four bytes wide; ToInt32 throws on a handle that does not fit.
+        IntPtr __intPtr = (IntPtr)m_hGCHandle;
+        *((int*)p) = __intPtr.ToInt32();
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: frees the handle stored at p
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void FreeRoot(g * p)
+    {
+
+        System.Runtime.InteropServices.GCHandle m_hGCHandle;
+        System.IntPtr zzz;
+        zzz = new System.IntPtr();
+        // Rebuilds the handle from the 32-bit value written by CreateRoot; the slot must hold a
+        // live handle, since freeing a zero or already freed value throws.
+        zzz = new System.IntPtr(*((int*)p));
+        m_hGCHandle = (System.Runtime.InteropServices.GCHandle)zzz;
+
+        // Free releases the root so the managed object can be collected; the slot is then zeroed
+        // so the stale value is not reused.
+        m_hGCHandle.Free();
+        *((int*)p) = 0;
+    }
+
+    ///<summary>
+    ///C++ inline function: makes m the target of the handle stored at p
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="m">Argument m</param>
+    /// </summary>
+    public static g* SetRoot(g * p, VelveVel.ManagedAutoScan m)
+    {
+        System.Runtime.InteropServices.GCHandle m_hGCHandle;
+        System.IntPtr zzz;
+        zzz = new System.IntPtr();
+        // The slot must already hold a handle from CreateRoot; setting a target replaces any
+        // previous one without allocating a new handle.
+        zzz = new System.IntPtr(*((int*)p));
+        m_hGCHandle = (System.Runtime.InteropServices.GCHandle)zzz;
+
+        // While this target is set the managed object stays reachable from the native side until
+        // the handle is freed.
+        m_hGCHandle.Target = m;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: const value_type* _Myptr() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static sbyte* StringPointer(std.b * p)
+    {
+        sbyte* t;
+        // Capacity at offset 24 decides where the characters live: 16 or more means the four bytes
+        // at offset 4 hold a pointer to a heap buffer, below 16 the characters sit inline in the
+        // 16 bytes starting at offset 4.
+        if (16u <= (uint)(*((int*)((byte*)p + 24))))
+        {
+            t = (sbyte*)(*((int*)((byte*)p + 4)));
+        }
+        else
+        {
+            t = (sbyte*)((byte*)p + 4);
+        }
+        return t;
+    }
+
+    ///<summary>
+    ///C++ inline function: constructs the string's value holder from an allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.h* ConstructAllocator(std.h * p, std.d * _Al)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: copy constructor of allocator<char>
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.d* ConstructAllocator(std.d * p, std.d * __unnamed000)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: basic_string<char,char_traits<char>,allocator<char> >::size_type basic_string<char,char_traits<char>,allocator<char> >::size()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static uint Size(std.b * p)
+    {
+        return (uint)(*((int*)((byte*)p + 20)));
+    }
+
+    ///<summary>
+    ///C++ inline function: const value_type* _Myptr() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static sbyte* ConstStringPointer(std.b * p)
+    {
+        sbyte* t;
+        if (16u <= (uint)(*((int*)((byte*)p + 24))))
+        {
+            t = (sbyte*)(*((int*)((byte*)p + 4)));
+        }
+        else
+        {
+            t = (sbyte*)((byte*)p + 4);
+        }
+        return t;
+    }
+
+    ///<summary>
+    ///C++ inline function: releases the character buffer _Ptr
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void Deallocate(std.d * p, sbyte * _Ptr, uint __unnamed001)
+    {
+        delete((void *)_Ptr);
+    }
+
+    ///<summary>
+    ///C++ inline function: copy constructor of the item allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.e* ConstructAllocator(std.e * p, std.e * __unnamed000)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: largest size the string allows
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static uint MaxSize(std.b * p)
+    {
+        // One less than the allocator limit, leaving room for the terminating zero.
+        return 4294967294u;
+    }
+
+    ///<summary>
+    ///C++ inline function: char* basic_string<char,std::char_traits<char>,std::allocator<char> >::_Allocate(size_type _Count)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Count">Argument _Count</param>
+    /// </summary>
+    public static sbyte* Allocate(std.d * p, uint _Count)
+    {
+        return (sbyte*)@new(_Count);
+    }
+
+    ///<summary>
+    ///C++ inline function: largest count allocator<char> can hand out
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static uint MaxSize(std.d * p)
+    {
+        return 4294967295u;
+    }
+
+    ///<summary>
+    ///C++ inline function: allocates _Count characters
+    /// <param name="_Count">Argument _Count</param>
+    /// </summary>
+    public static sbyte* Allocate(uint _Count, sbyte * __unnamed001)
+    {
+        return (sbyte*)@new(_Count);
+    }
+
+    ///<summary>
+    ///C++ inline function: length of the zero-terminated string at _First
+    /// <param name="_First">Argument _First</param>
+    /// </summary>
+    public static uint CharLength(sbyte * _First)
+    {
+        return strlen(_First);
+    }
+
+    ///<summary>
+    ///C++ inline function: void* operator new(size_t __unnamed000, void* _Where)
+    /// <param name="_Where">Argument _Where</param>
+    /// </summary>
+    public static void* @new(uint __unnamed000, void* _Where)
+    {
+        // Placement new hands back _Where unchanged; it allocates nothing.
+        return _Where;
+    }
+
+    ///<summary>
+    ///C++ inline function: void operator delete(void* __unnamed000, void* __unnamed001)
+    /// <param name="__unnamed000">Argument __unnamed000</param>
+    /// <param name="__unnamed001">Argument __unnamed001</param>
+    /// </summary>
+    public static void delete(void* __unnamed000, void* __unnamed001)
+    {
+    }
+
+    ///<summary>
+    ///C++ inline function: const char* logic_error::what() const noexcept
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static sbyte* What(std.logic_error * p)
+    {
+        // The message string sits 12 bytes into the error object; the returned pointer is only
+        // valid while that object lives.
+        return StringPointer((std.b*)((byte*)p + 12));
+    }
+
+    ///<summary>
+    ///C++ inline function: ItemPOINT::ItemPOINT(int _x, int _y)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_x">Argument _x</param>
+    /// <param name="_y">Argument _y</param>
+    /// </summary>
+    public static ItemPOINT* ConstructPoint(ItemPOINT * p, int _x, int _y)
+    {
+        *((int*)p) = _x;
+        *((int*)((byte*)p + 4)) = _y;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: destroys the scanner and frees it when bit 0 of t is set
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void* DeleteObject(CUnmanagedAutoScan * p, uint t)
+    {
+        // The object is always destroyed first; bit 0 of t then says whether its memory is also
+        // freed, so placement-built objects pass 0.
+        DestroyScanner(p);
+        // Freeing after destruction keeps the order: members are torn down while the memory is
+        // still valid.
+        if ((t & 1u) != 0) delete((void*)p);
+        return (void*)p;
+    }
+
+    ///<summary>
+    ///C++ inline function: destroys the feedback object and frees it when bit 0 of t is set
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void* DeleteObject(Feedback * p, uint t)
+    {
+        // Same pattern as the scanner: destroy always, free only when bit 0 of t is set.
+        DestroyFeedback(p);
+        if ((t & 1u) != 0) delete((void*)p);
+        return (void*)p;
+    }
+
+    ///<summary>
+    ///C++ inline function: frees the handle held by the feedback object
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void DestroyFeedback(Feedback * p)
+    {
+        // The handle lives four bytes into the feedback object, after the first field, rather than
+        // at its start.
+        Feedback* t = (Feedback*)((byte*)p + 4);
+
+        System.Runtime.InteropServices.GCHandle m_hGCHandle;
+        System.IntPtr zzz;
+        zzz = new System.IntPtr();
+        zzz = new System.IntPtr(*((int*)t));
+        m_hGCHandle = (System.Runtime.InteropServices.GCHandle)zzz;
+
+        // Each feedback object frees its handle exactly once here; the slot is zeroed afterwards.
+        m_hGCHandle.Free();
+        *((int*)t) = 0;
+    }
+
+    ///<summary>
+    ///C++ inline function: AutoScanItem::~AutoScanItem()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void DestroyItem(AutoScanItem * p)
+    {
+        // The point list sits 40 bytes into an item, right after the fixed fields that CopyItem
+        // copies one by one.
+        AutoScanItem* t = (AutoScanItem*)((byte*)p + 40);
+        // Clearing the list frees every point node but leaves the head node, which is deleted
+        // next.
+        eo((std.f*)t);
+        // The head node pointer sits four bytes into the list and is zeroed so a second teardown
+        // deletes nothing.
+        delete((void*)(*((int*)((byte*)t + 4))));
+        *((int*)((byte*)t + 4)) = 0;
+    }
+
+    ///<summary>
+    ///C++ inline function: basic_string<char,std::char_traits<char>,std::allocator<char> >::~basic_string()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void DestroyString(std.b * p)
+    {
+        // Only a capacity of 16 or more owns a heap buffer, so only then is there anything to
+        // delete; an inline string must never be passed to delete.
+        if (16u <= (uint)(*((int*)((byte*)p + 24))))
+        {
+            delete((void*)(*((int*)((byte*)p + 4))));
+        }
+        *((int*)((byte*)p + 24)) = 15;
+        *((int*)((byte*)p + 20)) = 0;
+        *((sbyte*)((byte*)p + 4)) = 0;
+    }
+
+    ///<summary>
+    ///C++ inline function: list<ItemPOINT,allocator<ItemPOINT>>::list()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.f* ConstructList(std.f * p)
+    {
+        *((int*)((byte*)p + 4)) = (int)dv(p);
+        *((int*)((byte*)p + 8)) = 0;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: clears the point list and frees its head node
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void ReleaseList(std.f * p)
+    {
+        // Elements go first because clearing walks the ring from the head node, which must still
+        // exist.
+        eo(p);
+        delete((void*)(*((int*)((byte*)p + 4))));
+        *((int*)((byte*)p + 4)) = 0;
+    }
+
+    ///<summary>
+    ///C++ inline function: list<ItemPOINT,allocator<ItemPOINT>>::end()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="t">Argument t</param>
+    /// </summary>
+    public static std.f.iterator* End(std.f * p, std.f.iterator * t)
+    {
+        *((int*)t) = *((int*)((byte*)p + 4));
+        return t;
+    }
+
+    ///<summary>
+    ///C++ inline function: list<ItemPOINT,allocator<ItemPOINT>>::size_type list<ItemPOINT,allocator<ItemPOINT>>::size() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static uint Size(std.f * p)
+    {
+        return (uint)(*((int*)((byte*)p + 8)));
+    }
+
+    ///<summary>
+    ///C++ inline function: list<AutoScanItem,allocator<AutoScanItem>>::list()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.c* ConstructList(std.c * p)
+    {
+        *((int*)((byte*)p + 4)) = (int)eb(p);
+        *((int*)((byte*)p + 8)) = 0;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: list<AutoScanItem,allocator<AutoScanItem>>::~list()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void DestroyList(std.c * p)
+    {
+        // Items are cleared before the head node is deleted, since the clear starts from the head.
+        dj(p);
+        delete((void*)(*((int*)((byte*)p + 4))));
+        *((int*)((byte*)p + 4)) = 0;
+    }
+
+    ///<summary>
+    ///C++ inline function: list<AutoScanItem,allocator<AutoScanItem>>::end()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="t">Argument t</param>
+    /// </summary>
+    public static std.c.iterator* End(std.c * p, std.c.iterator * t)
+    {
+        *((int*)t) = *((int*)((byte*)p + 4));
+        return t;
+    }
+
+    ///<summary>
+    ///C++ inline function: list<AutoScanItem,allocator<AutoScanItem>>::size_type list<AutoScanItem,allocator<AutoScanItem>>::size() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static uint Size(std.c * p)
+    {
+        return (uint)(*((int*)((byte*)p + 8)));
+    }
+
+    ///<summary>
+    ///C++ inline function: item list iterator constructor
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.c.iterator* ConstructIterator(std.c.iterator * p)
+    {
+        *((int*)p) = 0;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: AutoScanItem& iterator::operator*() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static AutoScanItem* IteratorValue(std.c.iterator * p)
+    {
+        // An iterator is a node pointer; the value sits 8 bytes in, after the next and previous
+        // links; this is only valid on element nodes, never on end().
+        return (AutoScanItem*)(*((int*)p) + 8);
+    }
+
+    ///<summary>
+    ///C++ inline function: bool const_iterator::operator!=(const const_iterator& _Right) const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Right">Argument _Right</param>
+    /// </summary>
+    public static bool NotEqual(std.c.const_iterator * p, std.c.const_iterator * _Right)
+    {
+        // Iterators compare equal only when they hold the same node, so iterators from different
+        // lists never match.
+        return *((int*)p) != *((int*)_Right);
+    }
+
+    ///<summary>
+    ///C++ inline function: point list iterator constructor
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.f.iterator* ConstructIterator(std.f.iterator * p)
+    {
+        *((int*)p) = 0;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: ItemPOINT& iterator::operator*() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static ItemPOINT* IteratorValue(std.f.iterator * p)
+    {
+        // Same node layout as items: next link at 0, previous link at 4, value at 8.
+        return (ItemPOINT*)(*((int*)p) + 8);
+    }
+
+    ///<summary>
+    ///C++ inline function: bool const_iterator::operator!=(const const_iterator& _Right) const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Right">Argument _Right</param>
+    /// </summary>
+    public static bool NotEqual(std.f.const_iterator * p, std.f.const_iterator * _Right)
+    {
+        return *((int*)p) != *((int*)_Right);
+    }
+
+    ///<summary>
+    ///C++ inline function: address of the point node's next link
+    /// <param name="_Pnode">Argument _Pnode</param>
+    /// </summary>
+    public static std.i._Node** NextNode(std.i._Node * _Pnode)
+    {
+        return (std.i._Node**)_Pnode;
+    }
+
+    ///<summary>
+    ///C++ inline function: list<ItemPOINT,allocator<ItemPOINT>>::~list()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void DestroyList(std.f * p)
+    {
+        // Same order as ReleaseList: clear the points, then free the head, then zero the pointer.
+        eo(p);
+        delete((void*)(*((int*)((byte*)p + 4))));
+        *((int*)((byte*)p + 4)) = 0;
+    }
+
+    ///<summary>
+    ///C++ inline function: constructs the point list base from an allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.j* ConstructAllocator(std.j * p, std.e * _Al)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: default constructor of the item allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.e* ConstructAllocator(std.e * p)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: address of the item node's next link
+    /// <param name="_Pnode">Argument _Pnode</param>
+    /// </summary>
+    public static std.r._Node** NextNode(std.r._Node * _Pnode)
+    {
+        return (std.r._Node**)_Pnode;
+    }
+
+    ///<summary>
+    ///C++ inline function: address of the item node's previous link
+    /// <param name="_Pnode">Argument _Pnode</param>
+    /// </summary>
+    public static std.r._Node** PrevNode(std.r._Node * _Pnode)
+    {
+        return (std.r._Node**)((byte*)_Pnode + 4);
+    }
+
+    ///<summary>
+    ///C++ inline function: list<AutoScanItem,allocator<AutoScanItem>>::end() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.c.const_iterator* End(std.c * p, std.c.const_iterator * t)
+    {
+        *((int*)t) = *((int*)((byte*)p + 4));
+        return t;
+    }
+
+    ///<summary>
+    ///C++ inline function: clears the item list and frees its head node
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void ReleaseList(std.c * p)
+    {
+        // Same order as the destructor: clear items, free the head, zero the pointer.
+        dj(p);
+        delete((void*)(*((int*)((byte*)p + 4))));
+        *((int*)((byte*)p + 4)) = 0;
+    }
+
+    ///<summary>
+    ///C++ inline function: constructs the item list base from an allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.u* ConstructAllocator(std.u * p, std.q * _Al)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: default constructor of the item node allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.q* ConstructAllocator(std.q * p)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: copy constructor of the item node allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.q* ConstructAllocator(std.q * p, std.q * __unnamed000)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: releases the item node _Ptr
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// <param name="__unnamed001">Argument __unnamed001</param>
+    /// </summary>
+    public static void DeleteNode(std.v * p, std.r._Node * _Ptr, uint __unnamed001)
+    {
+        delete((void *)_Ptr);
+    }
+
+    ///<summary>
+    ///C++ inline function: destroys the item held by the node _Ptr
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// </summary>
+    public static void FreeNode(std.v * p, std.r._Node * _Ptr)
+    {
+        DestroyNodeItem(_Ptr);
+    }
+
+    ///<summary>
+    ///C++ inline function: item list iterator constructor from a node
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Pnode">Argument _Pnode</param>
+    /// </summary>
+    public static std.c.iterator* ConstructIterator(std.c.iterator * p, std.r._Node *_Pnode)
+    {
+        *((int*)p) = (int)_Pnode;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: AutoScanItem* iterator::operator->() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static AutoScanItem* IteratorPointer(std.c.iterator * p)
+    {
+        return (AutoScanItem*)(*((int*)p) + 8);
+    }
+
+    ///<summary>
+    ///C++ inline function: item list const_iterator constructor
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.c.const_iterator* ConstructIterator(std.c.const_iterator * p)
+    {
+        *((int*)p) = 0;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: bool const_iterator::operator==(const const_iterator& _Right) const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Right">Argument _Right</param>
+    /// </summary>
+    public static bool Equal(std.c.const_iterator * p, std.c.const_iterator * _Right)
+    {
+        return *((int*)p) == *((int*)_Right);
+    }
+
+    ///<summary>
+    ///C++ inline function: point list iterator constructor from a node
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Pnode">Argument _Pnode</param>
+    /// </summary>
+    public static std.f.iterator* ConstructIterator(std.f.iterator * p, std.i._Node * _Pnode)
+    {
+        *((int*)p) = (int)_Pnode;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: ItemPOINT* iterator::operator->() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static ItemPOINT* IteratorPointer(std.f.iterator * p)
+    {
+        return (ItemPOINT*)(*((int*)p) + 8);
+    }
+
+    ///<summary>
+    ///C++ inline function: point list const_iterator constructor
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.f.const_iterator* ConstructIterator(std.f.const_iterator * p)
+    {
+        *((int*)p) = 0;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: bool const_iterator::operator==(const const_iterator& _Right) const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Right">Argument _Right</param>
+    /// </summary>
+    public static bool Equal(std.f.const_iterator * p, std.f.const_iterator * _Right)
+    {
+        return *((int*)p) == *((int*)_Right);
+    }
+
+    ///<summary>
+    ///C++ inline function: address of the point node's previous link
+    /// <param name="_Pnode">Argument _Pnode</param>
+    /// </summary>
+    public static std.i._Node** PrevNode(std.i._Node * _Pnode)
+    {
+        return (std.i._Node**)((byte*)_Pnode + 4);
+    }
+
+    ///<summary>
+    ///C++ inline function: constructs the point list value holder from an allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.k* ConstructAllocator(std.k * p, std.e * _Al)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: releases the point node _Ptr
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// <param name="__unnamed001">Argument __unnamed001</param>
+    /// </summary>
+    public static void DeleteNode(std.l * p, std.i._Node * _Ptr, uint __unnamed001)
+    {
+        delete((void *)_Ptr);
+    }
+
+    ///<summary>
+    ///C++ inline function: allocates _Count point nodes
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Count">Argument _Count</param>
+    /// </summary>
+    public static std.i._Node* BuyNodes(std.l * p, uint _Count)
+    {
+        // A point node is 16 bytes: two four-byte links and an eight-byte point. For _Count of 3
+        // that is 48 bytes; a very large _Count wraps the product.
+        return (std.i._Node*)@new(_Count * 16);
+    }
+
+    ///<summary>
+    ///C++ inline function: stores the link _Val at _Ptr when _Ptr is set
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// <param name="_Val">Argument _Val</param>
+    /// </summary>
+    public static void ConstructLink(std.m * p, std.i._Node **_Ptr, std.i._Node **_Val)
+    {
+        // A null target is skipped, so building a link into no storage does nothing.
+        if (_Ptr != null) *((int*)_Ptr) = *((int*)_Val);
+    }
+
+    ///<summary>
+    ///C++ inline function: destroys a point node link; nothing to do
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// </summary>
+    public static void DestroyLink(std.m * p, std.i._Node **_Ptr)
+    {
+    }
+
+    ///<summary>
+    ///C++ inline function: constructs the item node allocator holder from an allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.z* ConstructAllocator(std.z * p, std.q * _Al)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: allocates _Count item nodes
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Count">Argument _Count</param>
+    /// </summary>
+    public static std.r._Node* BuyNodes(std.v * p, uint _Count)
+    {
+        // An item node is 64 bytes: two four-byte links plus a 56-byte item. For _Count of 2 that
+        // is 128 bytes; the product wraps for very large counts.
+        return (std.r._Node*)@new(_Count * 64);
+    }
+
+    ///<summary>
+    ///C++ inline function: stores the link _Val at _Ptr when _Ptr is set
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// <param name="_Val">Argument _Val</param>
+    /// </summary>
+    public static void ConstructLink(std.aa * p, std.r._Node **_Ptr, std.r._Node **_Val)
+    {
+        // A null target is skipped, as for point node links.
+        if (_Ptr != null) *((int*)_Ptr) = *((int*)_Val);
+    }
+
+    ///<summary>
+    ///C++ inline function: destroys an item node link; nothing to do
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// </summary>
+    public static void DestroyLink(std.aa * p, std.r._Node **_Ptr)
+    {
+    }
+
+    ///<summary>
+    ///C++ inline function: item list const_iterator constructor from a node
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Pnode">Argument _Pnode</param>
+    /// </summary>
+    public static std.c.const_iterator* ConstructIterator(std.c.const_iterator * p, std.r._Node * _Pnode)
+    {
+        *((int*)p) = (int)_Pnode;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: const AutoScanItem& const_iterator::operator*() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static AutoScanItem* IteratorValue(std.c.const_iterator * p)
+    {
+        return (AutoScanItem*)(*((int*)p) + 8);
+    }
+
+    ///<summary>
+    ///C++ inline function: const _Nodeptr& const_iterator::_Mynode() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.r._Node* IteratorNode(std.c.const_iterator * p)
+    {
+        return (std.r._Node*)(*((int*)p));
+    }
+
+    ///<summary>
+    ///C++ inline function: point list const_iterator constructor from a node
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Pnode">Argument _Pnode</param>
+    /// </summary>
+    public static std.f.const_iterator* ConstructIterator(std.f.const_iterator * p, std.i._Node * _Pnode)
+    {
+        *((int*)p) = (int)_Pnode;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: const ItemPOINT& const_iterator::operator*() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static ItemPOINT* IteratorValue(std.f.const_iterator * p)
+    {
+        return (ItemPOINT*)(*((int*)p) + 8);
+    }
+
+    ///<summary>
+    ///C++ inline function: const _Nodeptr& const_iterator::_Mynode() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.i._Node* IteratorNode(std.f.const_iterator * p)
+    {
+        return (std.i._Node*)(*((int*)p));
+    }
+
+    ///<summary>
+    ///C++ inline function: basic_string<char,std::char_traits<char>,std::allocator<char> >::basic_string(const value_type* _Ptr)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// </summary>
+    public static std.b* ConstructString(std.b * p, sbyte * _Ptr)
+    {
+        *((int*)((byte*)p + 24)) = 15;
+        *((int*)((byte*)p + 20)) = 0;
+        *((sbyte*)((byte*)p + 4)) = 0;
+        // The length is taken with strlen, so _Ptr must be non-null and zero-terminated; the
+        // terminator itself is not counted.
+        uint t = strlen(_Ptr);
+        br(p, _Ptr, t);
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: address of the ItemPOINT held by the node _Pnode
+    /// <param name="_Pnode">Argument _Pnode</param>
+    /// </summary>
+    public static ItemPOINT* NodeValue(std.i._Node * _Pnode)
+    {
+        return (ItemPOINT*)((byte*)_Pnode + 8);
+    }
+
+    ///<summary>
+    ///C++ inline function: largest size the point list allows
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static uint MaxSize(std.f * p)
+    {
+        // 536870911 is 4294967295 divided by the eight-byte size of a point, rounded down.
+        return 536870911u;
+    }
+
+    ///<summary>
+    ///C++ inline function: constructs the point list storage from an allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.i* ConstructAllocator(std.i * p, std.e * _Al)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: destroys the point held by the node _Ptr; nothing to do
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// </summary>
+    public static void FreeNode(std.l * p, std.i._Node * _Ptr)
+    {
+    }
+
+    ///<summary>
+    ///C++ inline function: address of the AutoScanItem held by the node _Pnode
+    /// <param name="_Pnode">Argument _Pnode</param>
+    /// </summary>
+    public static AutoScanItem* NodeValue(std.r._Node * _Pnode)
+    {
+        return (AutoScanItem*)((byte*)_Pnode + 8);
+    }
+
+    ///<summary>
+    ///C++ inline function: largest size the item list allows
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static uint MaxSize(std.c * p)
+    {
+        // 76695844 is 4294967295 divided by the 56-byte size of an item, rounded down.
+        return 76695844u;
+    }
+
+    ///<summary>
+    ///C++ inline function: constructs the item list storage from an allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.r* ConstructAllocator(std.r * p, std.q * _Al)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: item node constructor from its links and a copy of _Myvalarg
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Nextarg">Argument _Nextarg</param>
+    /// <param name="_Prevarg">Argument _Prevarg</param>
+    /// <param name="_Myvalarg">Argument _Myvalarg</param>
+    /// </summary>
+    public static std.r._Node* ConstructNode(std.r._Node * p, std.r._Node * _Nextarg, std.r._Node * _Prevarg, AutoScanItem * _Myvalarg)
+    {
+        *((int*)p) = (int)_Nextarg;
+        *((int*)((byte*)p + 4)) = (int)_Prevarg;
+        // The node's links are set before the item is copied into the bytes at offset 8.
+        CopyItem((AutoScanItem*)((byte*)p + 8), _Myvalarg);
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: AutoScanItem::AutoScanItem(const AutoScanItem& t)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="t">Argument t</param>
+    /// </summary>
+    public static AutoScanItem* CopyItem(AutoScanItem * p, AutoScanItem * t)
+    {
+        *((int*)p) = *((int*)t);
+        *((byte*)p + 4) = *((byte*)t + 4);
+        *((int*)((byte*)p + 8)) = *((int*)((byte*)t + 8));
+        *((int*)((byte*)p + 12)) = *((int*)((byte*)t + 12));
+        *((int*)((byte*)p + 16)) = *((int*)((byte*)t + 16));
+        *((int*)((byte*)p + 20)) = *((int*)((byte*)t + 20));
+        *((int*)((byte*)p + 24)) = *((int*)((byte*)t + 24));
+        *((int*)((byte*)p + 28)) = *((int*)((byte*)t + 28));
+        *((double*)((byte*)p + 32)) = *((double*)((byte*)t + 32));
+        // Every field above is a plain value copy; only the point list at offset 40 needs a real
+        // copy so the two items do not share nodes.
+        cx((std.f*)((byte*)p + 40), (std.f*)((byte*)t + 40));
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: basic_string<char,std::char_traits<char>,std::allocator<char> >& basic_string<char,std::char_traits<char>,std::allocator<char> >::assign(const value_type* _Ptr)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// </summary>
+    public static std.b* AssignString(std.b * p, sbyte * _Ptr)
+    {
+        // Same rule as construction: _Ptr must be zero-terminated and its length excludes the
+        // terminator.
+        uint t = strlen(_Ptr);
+        return br(p, _Ptr, t);
+    }
+
+    ///<summary>
+    ///C++ inline function: default constructor of allocator<char>
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.d* ConstructAllocator(std.d * p)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: largest count the item allocator can hand out
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static uint MaxSize(std.e * p)
+    {
+        // Matches the point list limit: the largest count of eight-byte points that fits in a
+        // 32-bit size.
+        return 536870911u;
+    }
+
+    ///<summary>
+    ///C++ inline function: largest count the item node allocator can hand out
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static uint MaxSize(std.q * p)
+    {
+        // Matches the item list limit: the largest count of 56-byte items that fits in a 32-bit
+        // size.
+        return 76695844u;
+    }
+
+    ///<summary>
+    ///C++ inline function: list<ItemPOINT,allocator<ItemPOINT>>::end() const
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="t">Argument t</param>
+    /// </summary>
+    public static std.f.const_iterator* End(std.f * p, std.f.const_iterator * t)
+    {
+        *((int*)t) = *((int*)((byte*)p + 4));
+        return t;
+    }
+
+    ///<summary>
+    ///C++ inline function: tells whether _Ptr points into the string's buffer
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// </summary>
+    public static bool StringInside(std.b * p, sbyte * _Ptr)
+    {
+        sbyte* t;
+        uint m0;
+        sbyte* m1;
+        sbyte* m2;
+        // The capacity is read once and reused for both branches below, so the same layout rule
+        // picks both the start of the buffer and the base for the end bound.
+        m0 = (uint)(*((int*)((byte*)p + 24)));
+        if (16 <= m0)
+        {
+            m1 = (sbyte*)((byte*)p + 4);
+            m2 = (sbyte*)(*((int*)m1));
+        }
+        else
+        {
+            m1 = (sbyte*)((byte*)p + 4);
+            m2 = m1;
+        }
+        // A pointer below the buffer start is outside at once; otherwise it is inside only if it
+        // is below start plus size, so the terminating zero and unused capacity count as outside.
+        if (!((uint)_Ptr < (uint)m2))
+        {
+            if (16 <= m0)
+            {
+                t = (sbyte*)(*((int*)m1));
+            }
+            else
+            {
+                t = m1;
+            }
+            // With a size of 5 and a buffer at 1000, addresses 1000 to 1004 are inside and 1005 is
+            // not.
+            return (uint)_Ptr < (uint)(t + *((int*)((byte*)p + 20)));
+        }
+        return false;
+    }
+
+    ///<summary>
+    ///C++ inline function: void list<AutoScanItem,allocator<AutoScanItem>>::insert(iterator _Where,const_iterator _First,const_iterator _Last)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Where">Argument _Where</param>
+    /// <param name="_First">Argument _First</param>
+    /// <param name="_Last">Argument _Last</param>
+    /// </summary>
+    public static void InsertRange(std.c * p, std.c.iterator _Where, std.c.const_iterator _First, std.c.const_iterator _Last)
+    {
+        // The tag is only a marker that picks the forward-iterator insert; its value is never
+        // read.
+        std.forward_iterator_tag t = default(std.forward_iterator_tag);
+        gj(p, _Where, _First, _Last, t);
+    }
+
+    ///<summary>
+    ///C++ inline function: destroys the item held by the node _Ptr
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// </summary>
+    public static void FreeNode(std.r._Node * _Ptr)
+    {
+        DestroyNodeItem(_Ptr);
+    }
+
+    ///<summary>
+    ///C++ inline function: constructs the point node allocator holder from an allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.m* ConstructAllocator(std.m * p, std.e * __unnamed000)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: allocates _Count point nodes
+    /// <param name="_Count">Argument _Count</param>
+    /// </summary>
+    public static std.i._Node* BuyNodes(uint _Count, std.i._Node *__unnamed001)
+    {
+        return (std.i._Node*)@new(_Count * 16);
+    }
+
+    ///<summary>
+    ///C++ inline function: stores the link _Val at _Ptr when _Ptr is set
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// <param name="_Val">Argument _Val</param>
+    /// </summary>
+    public static void ConstructLink(std.i._Node **_Ptr, std.i._Node **_Val)
+    {
+        if (_Ptr != null) *((int*)_Ptr) = *((int*)_Val);
+    }
+
+    ///<summary>
+    ///C++ inline function: destroys a point node link; nothing to do
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// </summary>
+    public static void DestroyLink(std.i._Node **_Ptr)
+    {
+    }
+
+    ///<summary>
+    ///C++ inline function: constructs the item node allocator holder from an allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.aa* ConstructAllocator(std.aa * p, std.q * __unnamed000)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: allocates _Count item nodes
+    /// <param name="_Count">Argument _Count</param>
+    /// </summary>
+    public static std.r._Node* BuyNodes(uint _Count, std.r._Node *__unnamed001)
+    {
+        return (std.r._Node*)@new(_Count * 64);
+    }
+
+    ///<summary>
+    ///C++ inline function: stores the link _Val at _Ptr when _Ptr is set
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// <param name="_Val">Argument _Val</param>
+    /// </summary>
+    public static void ConstructLink(std.r._Node **_Ptr, std.r._Node **_Val)
+    {
+        if (_Ptr != null) *((int*)_Ptr) = *((int*)_Val);
+    }
+
+    ///<summary>
+    ///C++ inline function: destroys an item node link; nothing to do
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// </summary>
+    public static void DestroyLink(std.r._Node **_Ptr)
+    {
+    }
+
+    ///<summary>
+    ///C++ inline function: constructs the point node list storage from an allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.l* ConstructAllocator(std.l * p, std.e * __unnamed000)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: destroys the point held by the node _Ptr; nothing to do
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// </summary>
+    public static void FreeNode(std.i._Node * _Ptr)
+    {
+    }
+
+    ///<summary>
+    ///C++ inline function: constructs the item node list storage from an allocator
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.v* ConstructAllocator(std.v * p, std.q * __unnamed000)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: void list<ItemPOINT,allocator<ItemPOINT>>::insert(iterator _Where,const_iterator _First,const_iterator _Last)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Where">Argument _Where</param>
+    /// <param name="_First">Argument _First</param>
+    /// <param name="_Last">Argument _Last</param>
+    /// </summary>
+    public static void InsertRange(std.f * p, std.f.iterator _Where, std.f.const_iterator _First, std.f.const_iterator _Last)
+    {
+        // The tag only selects the forward-iterator insert path, as for the item list.
+        std.forward_iterator_tag t = default(std.forward_iterator_tag);
+        gl(p, _Where, _First, _Last, t);
+    }
+
+    ///<summary>
+    ///C++ inline function: destroys the item node and frees it when bit 0 of t is set
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void* DeleteObject(std.r._Node * p, uint t)
+    {
+        // Destroys the item inside the node first, then frees the node only when bit 0 of t is
+        // set.
+        DestroyNodeItem(p);
+        if ((t & 1u) != 0) delete((void*)p);
+        return (void*)p;
+    }
+
+    ///<summary>
+    ///C++ inline function: destroys the AutoScanItem held by the node p
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void DestroyNodeItem(std.r._Node * p)
+    {
+        std.r._Node* t;
+        // The item sits 8 bytes into its node, after the next and previous links, and its point
+        // list 40 bytes further.
+        std.r._Node* m0 = (std.r._Node*)((byte*)p + 8);
+        t = (std.r._Node*)((byte*)m0 + 40);
+        eo((std.f*)t);
+        // The head node of the item's point list is freed last, after its elements are cleared.
+        delete((void*)(*((int*)((byte*)t + 4))));
+        *((int*)((byte*)t + 4)) = 0;
+    }
+
+    ///<summary>
+    ///C++ inline function: iterator_category _Iter_cat(_Iter _Iter)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.bidirectional_iterator_tag* IteratorCategory(std.bidirectional_iterator_tag * p, std.c.const_iterator * __unnamed000)
+    {
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: iterator_category _Iter_cat(_Iter _Iter)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.bidirectional_iterator_tag* IteratorCategory(std.bidirectional_iterator_tag * p, std.f.const_iterator * __unnamed000)
+    {
+        return p;
+    }
+}
