@@ -9,18 +9,22 @@ internal unsafe partial class Module
     /// Native entry points below run without the managed security stack walk; every pointer passed
     /// must stay valid for the whole call.
     /// </summary>
+    [DllImport("libc")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* memmove(void* p0, void* p1, uint p2);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void delete(void* p0);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* @new(uint p0);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CUnmanagedAutoScan.CFeedback* ConstructFeedback(CUnmanagedAutoScan.CFeedback* p0);
@@ -57,14 +61,17 @@ internal unsafe partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern void StringRangeError(std._String_base* p0);
 
+    [DllImport("libc")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint strlen(sbyte* p0);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CUnmanagedAutoScan* ConstructScanner(CUnmanagedAutoScan* p0, CUnmanagedAutoScan.CFeedback* p1);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void DestroyScanner(CUnmanagedAutoScan* p0);
@@ -73,15 +80,18 @@ internal unsafe partial class Module
     /// The native result is a one-byte bool, so it is marshalled as U1 rather than a four-byte
     /// value.
     /// </summary>
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool Scan(CUnmanagedAutoScan* p0, sbyte* p1, sbyte** p2, int p3, sbyte** p4);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* AllocateRaw(uint p0);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ReleaseScanner(CUnmanagedAutoScan* p0);
@@ -90,6 +100,7 @@ internal unsafe partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern void DestroyException(exception* p0);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void FreeRaw(void* p0);
@@ -102,31 +113,37 @@ internal unsafe partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern exception* ConstructException(exception* p0);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool ScanPixelLevel(CUnmanagedAutoScan* p0, tagPixelLevel p1, sbyte** p2, std.c* p3, int* p4, int* p5, int p6, int p7);
 
+    [DllImport("AutoScanLib", EntryPoint = "ScanPixelLevelUnlimited")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool ScanPixelLevel(CUnmanagedAutoScan* p0, tagPixelLevel p1, sbyte** p2, std.c* p3);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool ScanSubImage(CUnmanagedAutoScan* p0, tagSubImage p1, sbyte** p2, std.c* p3, int* p4, int* p5, int* p6, int p7, int p8, int p9);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool ScanByName(CUnmanagedAutoScan* p0, sbyte* p1, sbyte** p2, std.c* p3);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool ScanObject(CUnmanagedAutoScan* p0, tagObject p1, sbyte** p2, std.c* p3, int* p4, int* p5, int p6, int p7);
 
+    [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
@@ -170,6 +187,29 @@ internal unsafe partial class Module
     /// </summary>
     public static void FeedResult(Feedback * p, int nItemsFound)
     {
+        // The ManagedAutoScan sits behind the handle four bytes into the feedback object.
+        System.Runtime.InteropServices.GCHandle m_hGCHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*((int*)((byte*)p + 4)));
+        VelveVel.AutoScanDoneHandler t = ((VelveVel.ManagedAutoScan)m_hGCHandle.Target).m_pAutoScanDone;
+        if (t != null) t(nItemsFound);
+    }
+
+    ///<summary>
+    ///C++ inline function: the native-callable form of Feedback::FeedResult, slot 0 of Feedback's vtable
+    /// </summary>
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void FeedResultCall(Feedback * p, int nItemsFound);
+
+    // The delegate stays referenced here so that the native pointer to it stays valid.
+    private static readonly FeedResultCall feedResultCall = FeedResult;
+
+    // Feedback's vtable lives in memory from new, so that its address fits a four-byte slot.
+    private static readonly void** feedbackTable = FeedbackTable();
+
+    private static void** FeedbackTable()
+    {
+        void** t = (void**)@new((uint)sizeof(void*));
+        *t = (void*)Marshal.GetFunctionPointerForDelegate(feedResultCall);
+        return t;
     }
 
     ///<summary>
@@ -450,6 +490,22 @@ internal unsafe partial class Module
     }
 
     ///<summary>
+    ///C++ inline function: Feedback::Feedback(ManagedAutoScan m)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="m">Argument m</param>
+    /// </summary>
+    public static Feedback* ConstructFeedback(Feedback * p, VelveVel.ManagedAutoScan m)
+    {
+        // The base part first; Feedback's own vtable then replaces the base one, whose FeedResult
+        // is pure virtual.
+        ConstructFeedback((CUnmanagedAutoScan.CFeedback*)p);
+        *((int*)p) = (int)feedbackTable;
+        CreateRoot((g*)((byte*)p + 4));
+        SetRoot((g*)((byte*)p + 4), m);
+        return p;
+    }
+
+    ///<summary>
     ///C++ inline function: frees the handle held by the feedback object
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
@@ -527,6 +583,56 @@ internal unsafe partial class Module
         eo(p);
         delete((void*)(*((int*)((byte*)p + 4))));
         *((int*)((byte*)p + 4)) = 0;
+    }
+
+    ///<summary>
+    ///C++ inline function: _Nodeptr list<ItemPOINT,allocator<ItemPOINT>>::_Buynode()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.i._Node* dv(std.f * p)
+    {
+        // The head node links to itself, so that an empty list's begin() is its end().
+        std.i._Node* t = BuyNodes((std.l*)p, 1);
+        ConstructLink(NextNode(t), &t);
+        ConstructLink(PrevNode(t), &t);
+        return t;
+    }
+
+    ///<summary>
+    ///C++ inline function: void list<ItemPOINT,allocator<ItemPOINT>>::clear()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void eo(std.f * p)
+    {
+        std.i._Node* m0 = (std.i._Node*)(*((int*)((byte*)p + 4)));
+        std.i._Node* t = (std.i._Node*)(*((int*)NextNode(m0)));
+        ConstructLink(NextNode(m0), &m0);
+        ConstructLink(PrevNode(m0), &m0);
+        *((int*)((byte*)p + 8)) = 0;
+        while (t != m0)
+        {
+            std.i._Node* m1 = (std.i._Node*)(*((int*)NextNode(t)));
+            DeleteNode((std.l*)p, t, 1);
+            t = m1;
+        }
+    }
+
+    ///<summary>
+    ///C++ inline function: list<ItemPOINT,allocator<ItemPOINT>>::list(const list& _Right)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Right">Argument _Right</param>
+    /// </summary>
+    public static std.f* cx(std.f * p, std.f * _Right)
+    {
+        std.f.iterator t;
+        std.f.const_iterator m0;
+        std.f.const_iterator m1;
+        ConstructList(p);
+        End(p, &t);
+        End(_Right, &m1);
+        ConstructIterator(&m0, (std.i._Node*)(*((int*)NextNode(IteratorNode(&m1)))));
+        InsertRange(p, t, m0, m1);
+        return p;
     }
 
     ///<summary>
@@ -732,6 +838,40 @@ internal unsafe partial class Module
         dj(p);
         delete((void*)(*((int*)((byte*)p + 4))));
         *((int*)((byte*)p + 4)) = 0;
+    }
+
+    ///<summary>
+    ///C++ inline function: _Nodeptr list<AutoScanItem,allocator<AutoScanItem>>::_Buynode()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static std.r._Node* eb(std.c * p)
+    {
+        // As for the point list: the head node links to itself.
+        std.r._Node* t = BuyNodes((std.v*)p, 1);
+        ConstructLink(NextNode(t), &t);
+        ConstructLink(PrevNode(t), &t);
+        return t;
+    }
+
+    ///<summary>
+    ///C++ inline function: void list<AutoScanItem,allocator<AutoScanItem>>::clear()
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// </summary>
+    public static void dj(std.c * p)
+    {
+        std.r._Node* m0 = (std.r._Node*)(*((int*)((byte*)p + 4)));
+        std.r._Node* t = (std.r._Node*)(*((int*)NextNode(m0)));
+        ConstructLink(NextNode(m0), &m0);
+        ConstructLink(PrevNode(m0), &m0);
+        *((int*)((byte*)p + 8)) = 0;
+        while (t != m0)
+        {
+            std.r._Node* m1 = (std.r._Node*)(*((int*)NextNode(t)));
+            // Each item's outline goes with it.
+            FreeNode((std.v*)p, t);
+            DeleteNode((std.v*)p, t, 1);
+            t = m1;
+        }
     }
 
     ///<summary>
@@ -1158,6 +1298,65 @@ internal unsafe partial class Module
     }
 
     ///<summary>
+    ///C++ inline function: basic_string<char,std::char_traits<char>,std::allocator<char> >& basic_string<char,std::char_traits<char>,std::allocator<char> >::assign(const basic_string& _Right, size_type _Roff, size_type _Count)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Right">Argument _Right</param>
+    /// <param name="_Roff">Argument _Roff</param>
+    /// <param name="_Count">Argument _Count</param>
+    /// </summary>
+    public static std.b* br(std.b * p, std.b * _Right, uint _Roff, uint _Count)
+    {
+        if (Size(_Right) < _Roff) StringRangeError((std._String_base*)p);
+        uint t = Size(_Right) - _Roff;
+        if (_Count < t) t = _Count;
+        // A part of the string itself is already in its buffer and only moves to the front.
+        if (p != _Right) Grow(p, t);
+        MoveChars(StringPointer(p), ConstStringPointer(_Right) + _Roff, t);
+        *((int*)((byte*)p + 20)) = (int)t;
+        *(StringPointer(p) + t) = 0;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: basic_string<char,std::char_traits<char>,std::allocator<char> >& basic_string<char,std::char_traits<char>,std::allocator<char> >::assign(const value_type* _Ptr, size_type _Count)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Ptr">Argument _Ptr</param>
+    /// <param name="_Count">Argument _Count</param>
+    /// </summary>
+    public static std.b* br(std.b * p, sbyte * _Ptr, uint _Count)
+    {
+        // Chars from this string's own buffer are assigned as a part of it, so that growing
+        // cannot free them before they are copied.
+        if (StringInside(p, _Ptr)) return br(p, p, (uint)(_Ptr - StringPointer(p)), _Count);
+        Grow(p, _Count);
+        MoveChars(StringPointer(p), _Ptr, _Count);
+        *((int*)((byte*)p + 20)) = (int)_Count;
+        *(StringPointer(p) + _Count) = 0;
+        return p;
+    }
+
+    ///<summary>
+    ///C++ inline function: bool basic_string<char,std::char_traits<char>,std::allocator<char> >::_Grow(size_type _Newsize, bool _Trim)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Newsize">Argument _Newsize</param>
+    /// </summary>
+    public static void Grow(std.b * p, uint _Newsize)
+    {
+        if (MaxSize(p) < _Newsize) StringLengthError((std._String_base*)p);
+        uint m0 = (uint)(*((int*)((byte*)p + 24)));
+        if (m0 < _Newsize)
+        {
+            // The new capacity is _Newsize with its low four bits set, and the buffer holds one
+            // more char for the terminating zero. The old chars are not kept: every caller
+            // overwrites them.
+            sbyte* t = Allocate((std.d*)p, (_Newsize | 15u) + 1);
+            if (16u <= m0) Deallocate((std.d*)p, StringPointer(p), m0 + 1);
+            *((int*)((byte*)p + 4)) = (int)t;
+            *((int*)((byte*)p + 24)) = (int)(_Newsize | 15u);
+        }
+    }
+
+    ///<summary>
     ///C++ inline function: default constructor of allocator<char>
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
@@ -1255,6 +1454,27 @@ internal unsafe partial class Module
         // read.
         std.forward_iterator_tag t = default(std.forward_iterator_tag);
         gj(p, _Where, _First, _Last, t);
+    }
+
+    ///<summary>
+    ///C++ inline function: void list<AutoScanItem,allocator<AutoScanItem>>::_Insert(iterator _Where, _Iter _First, _Iter _Last, forward_iterator_tag)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Where">Argument _Where</param>
+    /// <param name="_First">Argument _First</param>
+    /// <param name="_Last">Argument _Last</param>
+    /// </summary>
+    public static void gj(std.c * p, std.c.iterator _Where, std.c.const_iterator _First, std.c.const_iterator _Last, std.forward_iterator_tag __unnamed003)
+    {
+        std.r._Node* m0 = (std.r._Node*)(*((int*)&_Where));
+        for (; NotEqual(&_First, &_Last); ConstructIterator(&_First, (std.r._Node*)(*((int*)NextNode(IteratorNode(&_First))))))
+        {
+            // Each copy goes between _Where and the node before it.
+            std.r._Node* m1 = (std.r._Node*)(*((int*)PrevNode(m0)));
+            std.r._Node* t = ConstructNode(BuyNodes((std.v*)p, 1), m0, m1, IteratorValue(&_First));
+            *((int*)((byte*)p + 8)) += 1;
+            ConstructLink(PrevNode(m0), &t);
+            ConstructLink(NextNode(m1), &t);
+        }
     }
 
     ///<summary>
@@ -1376,6 +1596,30 @@ internal unsafe partial class Module
         // The tag only selects the forward-iterator insert path, as for the item list.
         std.forward_iterator_tag t = default(std.forward_iterator_tag);
         gl(p, _Where, _First, _Last, t);
+    }
+
+    ///<summary>
+    ///C++ inline function: void list<ItemPOINT,allocator<ItemPOINT>>::_Insert(iterator _Where, _Iter _First, _Iter _Last, forward_iterator_tag)
+    /// <param name="p">Pointer to the instance on which to operate.</param>
+    /// <param name="_Where">Argument _Where</param>
+    /// <param name="_First">Argument _First</param>
+    /// <param name="_Last">Argument _Last</param>
+    /// </summary>
+    public static void gl(std.f * p, std.f.iterator _Where, std.f.const_iterator _First, std.f.const_iterator _Last, std.forward_iterator_tag __unnamed003)
+    {
+        std.i._Node* m0 = (std.i._Node*)(*((int*)&_Where));
+        for (; NotEqual(&_First, &_Last); ConstructIterator(&_First, (std.i._Node*)(*((int*)NextNode(IteratorNode(&_First))))))
+        {
+            // As for items: each copy goes between _Where and the node before it.
+            std.i._Node* m1 = (std.i._Node*)(*((int*)PrevNode(m0)));
+            std.i._Node* t = BuyNodes((std.l*)p, 1);
+            ConstructLink(NextNode(t), &m0);
+            ConstructLink(PrevNode(t), &m1);
+            *NodeValue(t) = *IteratorValue(&_First);
+            *((int*)((byte*)p + 8)) += 1;
+            ConstructLink(PrevNode(m0), &t);
+            ConstructLink(NextNode(m1), &t);
+        }
     }
 
     ///<summary>

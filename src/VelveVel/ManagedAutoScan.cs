@@ -1,5 +1,6 @@
 using System;
 using System.Collections;//Using the ArrayList
+using System.Runtime.InteropServices;
 
 namespace VelveVel
 {
@@ -214,11 +215,11 @@ namespace VelveVel
 	/// This class defines a wrapper for the C++ AutoScanLib so that it can be incorperated in
 	/// Managed (.NET) languages.
 	/// </summary>
-	public class ManagedAutoScan
+	public unsafe class ManagedAutoScan : IDisposable
 	{
 		private IntPtr m_pFeedback;
 		private IntPtr m_pUnManagedAutoScan;
-		private AutoScanDoneHandler m_pAutoScanDone;
+		internal AutoScanDoneHandler m_pAutoScanDone;
 		
 		private int lMaxROISize;
 		private int lMaxROICount;
@@ -230,6 +231,8 @@ namespace VelveVel
 			TotalRegions  = 0;
 			regions       = new ArrayList();
 			GetRegHoles   = false;
+			m_pFeedback   = (IntPtr)Module.ConstructFeedback((Feedback*)Module.@new((uint)sizeof(Feedback)), this);
+			m_pUnManagedAutoScan = (IntPtr)Module.ConstructScanner((CUnmanagedAutoScan*)Module.@new((uint)sizeof(CUnmanagedAutoScan)), (CUnmanagedAutoScan.CFeedback*)m_pFeedback);
 		}
 
 		#region Public Data Members
@@ -244,6 +247,256 @@ namespace VelveVel
 		#endregion
 		
 		#region Public Events
+
+		/// <summary>
+		/// Raised at the end of each scan with the number of items that it found.
+		/// </summary>
+		public event AutoScanDoneHandler AutoScanDone
+		{
+			add    { m_pAutoScanDone += value; }
+			remove { m_pAutoScanDone -= value; }
+		}
+
+		#endregion
+
+		#region Public Methods
+
+		/// <summary>
+		/// Finds the regions of setting.ImageFile, which becomes the current image; with
+		/// setting.bGetHoles or GetRegHoles each region is followed by its holes. The limits in
+		/// setting are kept for ScanObject and ScanSubImage.
+		/// </summary>
+		public void ScanPixelLevel(ManagedPixelSetting setting)
+		{
+			tagPixelLevel tag;
+			byte* t = (byte*)&tag;
+			std.c items;
+			sbyte* err = null;
+			bool found;
+			lMaxROISize  = setting.lMaxROISize;
+			lMaxROICount = setting.lMaxROICount;
+			*((int*)t)          = setting.iMinROISize;
+			*((int*)(t + 4))    = setting.iAreaInfluence;
+			*((int*)(t + 8))    = setting.iClasChoice;
+			*((float*)(t + 12)) = setting.fLLROffset;
+			*((float*)(t + 16)) = setting.fNumMode;
+			*((int*)(t + 20))   = setting.iProcMode;
+			*((int*)(t + 24))   = setting.iDebugFlag;
+			*(t + 28)           = (byte)(setting.bGetHoles || GetRegHoles ? 1 : 0);
+			ConstructString((std.b*)(t + 32), setting.TrainingFile);
+			ConstructString((std.b*)(t + 60), setting.ImageFile);
+			*((int*)(t + 88))   = setting.imageDim.x;
+			*((int*)(t + 92))   = setting.imageDim.y;
+			Module.ConstructList(&items);
+			int* ix = NewRaw();
+			int* iy = NewRaw();
+			if (lMaxROISize == 0 && lMaxROICount == 0)
+			{
+				found = Module.ScanPixelLevel((CUnmanagedAutoScan*)m_pUnManagedAutoScan, tag, &err, &items);
+			}
+			else
+			{
+				found = Module.ScanPixelLevel((CUnmanagedAutoScan*)m_pUnManagedAutoScan, tag, &err, &items, ix, iy, lMaxROISize, lMaxROICount);
+			}
+			Module.DestroyString((std.b*)(t + 32));
+			Module.DestroyString((std.b*)(t + 60));
+			ix2 = TakeRaw(ix);
+			iy2 = TakeRaw(iy);
+			TakeItems(found, err, &items);
+		}
+
+		/// <summary>
+		/// Finds the regions of the current image, without holes, within the limits that
+		/// ScanPixelLevel kept.
+		/// </summary>
+		public void ScanObject(ManagedObjectSetting setting)
+		{
+			tagObject tag;
+			byte* t = (byte*)&tag;
+			std.c items;
+			sbyte* err = null;
+			*((int*)t)          = setting.iMinROISize;
+			*((int*)(t + 4))    = setting.iClasChoice;
+			*((float*)(t + 8))  = setting.fLLROffset;
+			*((float*)(t + 12)) = setting.fNumMode;
+			*((int*)(t + 16))   = setting.iDebugFlag;
+			ConstructString((std.b*)(t + 20), setting.TrainingFile);
+			Module.ConstructList(&items);
+			int* ix = NewRaw();
+			int* iy = NewRaw();
+			bool found = Module.ScanObject((CUnmanagedAutoScan*)m_pUnManagedAutoScan, tag, &err, &items, ix, iy, lMaxROISize, lMaxROICount);
+			Module.DestroyString((std.b*)(t + 20));
+			ix2 = TakeRaw(ix);
+			iy2 = TakeRaw(iy);
+			TakeItems(found, err, &items);
+		}
+
+		/// <summary>
+		/// Cuts the current image into squares of setting.iSubImageSize and makes a region of
+		/// each square with enough target pixels, within the limits that ScanPixelLevel kept;
+		/// ic2, ix2 and iy2 get the class, left and top of the first ones.
+		/// </summary>
+		public void ScanSubImage(ManagedSubImageSetting setting)
+		{
+			tagSubImage tag;
+			byte* t = (byte*)&tag;
+			std.c items;
+			sbyte* err = null;
+			*((int*)t)          = setting.iMinROISize;
+			*((int*)(t + 4))    = setting.iSubImageSize;
+			*((int*)(t + 8))    = setting.iClasChoice;
+			*((float*)(t + 12)) = setting.fLLROffset;
+			*((float*)(t + 16)) = setting.fNumMode;
+			*((int*)(t + 20))   = setting.iDebugFlag;
+			ConstructString((std.b*)(t + 24), setting.TrainingFile);
+			Module.ConstructList(&items);
+			int* ic = NewRaw();
+			int* ix = NewRaw();
+			int* iy = NewRaw();
+			bool found = Module.ScanSubImage((CUnmanagedAutoScan*)m_pUnManagedAutoScan, tag, &err, &items, ic, ix, iy, lMaxROICount, lMaxROISize, lMaxROICount);
+			Module.DestroyString((std.b*)(t + 24));
+			ic2 = TakeRaw(ic);
+			ix2 = TakeRaw(ix);
+			iy2 = TakeRaw(iy);
+			TakeItems(found, err, &items);
+		}
+
+		/// <summary>
+		/// Finds the regions of the image at path, which becomes the current image.
+		/// </summary>
+		public void ScanByPath(string path)
+		{
+			ScanFile(path, false);
+		}
+
+		/// <summary>
+		/// Finds the regions of the image called name in the folder of the current image.
+		/// </summary>
+		public void ScanByName(string name)
+		{
+			ScanFile(name, true);
+		}
+
+		/// <summary>
+		/// Scans imageFile, which becomes the current image, with trainingFiles; regions stay as
+		/// they are, and the number found arrives through AutoScanDone.
+		/// </summary>
+		public void Scan(string imageFile, string[] trainingFiles)
+		{
+			sbyte* err = null;
+			bool found;
+			IntPtr image = Marshal.StringToHGlobalAnsi(imageFile);
+			IntPtr[] files = new IntPtr[trainingFiles.Length];
+			for (int i = 0; i < files.Length; i ++)
+			{
+				files[i] = Marshal.StringToHGlobalAnsi(trainingFiles[i]);
+			}
+			fixed (IntPtr* t = files)
+			{
+				found = Module.Scan((CUnmanagedAutoScan*)m_pUnManagedAutoScan, (sbyte*)image, (sbyte**)t, files.Length, &err);
+			}
+			Marshal.FreeHGlobal(image);
+			foreach (IntPtr t in files)
+			{
+				Marshal.FreeHGlobal(t);
+			}
+			if (!found)
+			{
+				throw new Exception(new string(err));
+			}
+		}
+
+		/// <summary>
+		/// Frees the native scanner and its feedback.
+		/// </summary>
+		public void Dispose()
+		{
+			Module.ReleaseScanner((CUnmanagedAutoScan*)m_pUnManagedAutoScan);
+			Module.DeleteObject((CUnmanagedAutoScan*)m_pUnManagedAutoScan, 1);
+			Module.DeleteObject((Feedback*)m_pFeedback, 1);
+		}
+
+		#endregion
+
+		#region Private Methods
+
+		// Builds at p a std::string holding s; Module.DestroyString frees it.
+		private static void ConstructString(std.b* p, string s)
+		{
+			IntPtr t = Marshal.StringToHGlobalAnsi(s);
+			Module.ConstructString(p, (sbyte*)t);
+			Marshal.FreeHGlobal(t);
+		}
+
+		// ScanByName when byName is set, else ScanByPath.
+		private void ScanFile(string file, bool byName)
+		{
+			std.c items;
+			sbyte* err = null;
+			IntPtr t = Marshal.StringToHGlobalAnsi(file);
+			Module.ConstructList(&items);
+			bool found = byName
+				? Module.ScanByName((CUnmanagedAutoScan*)m_pUnManagedAutoScan, (sbyte*)t, &err, &items)
+				: Module.ScanByPath((CUnmanagedAutoScan*)m_pUnManagedAutoScan, (sbyte*)t, &err, &items);
+			Marshal.FreeHGlobal(t);
+			TakeItems(found, err, &items);
+		}
+
+		// A native buffer of lMaxROICount ints, or null when no count is kept.
+		private int* NewRaw()
+		{
+			return lMaxROICount > 0 ? (int*)Module.AllocateRaw((uint)(4 * lMaxROICount)) : null;
+		}
+
+		// The ints of a buffer from NewRaw, which is freed; null for null.
+		private int[] TakeRaw(int* p)
+		{
+			if (p == null) return null;
+			int[] t = new int[lMaxROICount];
+			Marshal.Copy((IntPtr)p, t, 0, lMaxROICount);
+			Module.FreeRaw(p);
+			return t;
+		}
+
+		// Rebuilds regions from the items that a scan found, or throws the scan's message; the
+		// native list is destroyed either way.
+		private void TakeItems(bool found, sbyte* err, std.c* items)
+		{
+			std.r._Node* head = (std.r._Node*)(*((int*)((byte*)items + 4)));
+			if (found)
+			{
+				regions = new ArrayList();
+				for (std.r._Node* t = (std.r._Node*)(*((int*)Module.NextNode(head))); t != head; t = (std.r._Node*)(*((int*)Module.NextNode(t))))
+				{
+					byte* item = (byte*)Module.NodeValue(t);
+					ManagedRegion region  = new ManagedRegion();
+					region.Size           = *((int*)item);
+					region.Selected       = *(item + 4) != 0;
+					region.iBckRoi        = *((int*)(item + 8));
+					region.ObjID          = *((int*)(item + 12));
+					region.InteriorFlag   = *((int*)(item + 16));
+					region.Frame          = *((int*)(item + 20));
+					region.RegionNum      = *((int*)(item + 24));
+					region.RegionBelongTo = *((int*)(item + 28));
+					region.dProbability   = (float)*((double*)(item + 32));
+					// The outline: the point list at 40, whose head node pointer is at 44.
+					std.i._Node* points = (std.i._Node*)(*((int*)(item + 44)));
+					for (std.i._Node* p = (std.i._Node*)(*((int*)Module.NextNode(points))); p != points; p = (std.i._Node*)(*((int*)Module.NextNode(p))))
+					{
+						int* point = (int*)Module.NodeValue(p);
+						region.points.Add(new XTPoint(point[0], point[1]));
+					}
+					region.CalcBoundaries();
+					regions.Add(region);
+				}
+				TotalRegions = regions.Count;
+			}
+			Module.DestroyList(items);
+			if (!found)
+			{
+				throw new Exception(new string(err));
+			}
+		}
 
 		#endregion
 	}
