@@ -337,8 +337,8 @@ bool ScanByPath(Scanner *s, const char *path, char **err, List *items)
 bool ScanByName(Scanner *s, const char *name, char **err, List *items)
 {
     char *path;
-    const char *slash = s->path ? strrchr(s->path, '/') : NULL;
     if (!s->path) return fail(s, err, "no image loaded", "");
+    const char *slash = strrchr(s->path, '/');
     if (asprintf(&path, "%.*s%s", slash ? (int)(slash - s->path + 1) : 0, s->path, name) < 0) die("out of memory");
     bool ok = ScanByPath(s, path, err, items);
     free(path);
