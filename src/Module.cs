@@ -225,7 +225,7 @@ internal unsafe partial class Module
         // Starts from the empty inline state (capacity 15, size 0, zero first char) so the
         // assignment sees a valid empty string; 4294967295 as the count means copy all of _Right
         // from position 0.
-        br(p, _Right, 0, 4294967295u);
+        AssignString(p, _Right, 0, 4294967295u);
         return p;
     }
 
@@ -537,7 +537,7 @@ internal unsafe partial class Module
         AutoScanItem* t = (AutoScanItem*)((byte*)p + 40);
         // Clearing the list frees every point node but leaves the head node, which is deleted
         // next.
-        eo((std.f*)t);
+        Clear((std.f*)t);
         // The head node pointer sits four bytes into the list and is zeroed so a second teardown
         // deletes nothing.
         delete((void*)(*((int*)((byte*)t + 4))));
@@ -567,7 +567,7 @@ internal unsafe partial class Module
     /// </summary>
     public static std.f* ConstructList(std.f * p)
     {
-        *((int*)((byte*)p + 4)) = (int)dv(p);
+        *((int*)((byte*)p + 4)) = (int)BuyHeadNode(p);
         *((int*)((byte*)p + 8)) = 0;
         return p;
     }
@@ -580,7 +580,7 @@ internal unsafe partial class Module
     {
         // Elements go first because clearing walks the ring from the head node, which must still
         // exist.
-        eo(p);
+        Clear(p);
         delete((void*)(*((int*)((byte*)p + 4))));
         *((int*)((byte*)p + 4)) = 0;
     }
@@ -589,7 +589,7 @@ internal unsafe partial class Module
     ///C++ inline function: _Nodeptr list<ItemPOINT,allocator<ItemPOINT>>::_Buynode()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.i._Node* dv(std.f * p)
+    public static std.i._Node* BuyHeadNode(std.f * p)
     {
         // The head node links to itself, so that an empty list's begin() is its end().
         std.i._Node* t = BuyNodes((std.l*)p, 1);
@@ -602,7 +602,7 @@ internal unsafe partial class Module
     ///C++ inline function: void list<ItemPOINT,allocator<ItemPOINT>>::clear()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void eo(std.f * p)
+    public static void Clear(std.f * p)
     {
         std.i._Node* m0 = (std.i._Node*)(*((int*)((byte*)p + 4)));
         std.i._Node* t = (std.i._Node*)(*((int*)NextNode(m0)));
@@ -622,7 +622,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Right">Argument _Right</param>
     /// </summary>
-    public static std.f* cx(std.f * p, std.f * _Right)
+    public static std.f* ConstructList(std.f * p, std.f * _Right)
     {
         std.f.iterator t;
         std.f.const_iterator m0;
@@ -661,7 +661,7 @@ internal unsafe partial class Module
     /// </summary>
     public static std.c* ConstructList(std.c * p)
     {
-        *((int*)((byte*)p + 4)) = (int)eb(p);
+        *((int*)((byte*)p + 4)) = (int)BuyHeadNode(p);
         *((int*)((byte*)p + 8)) = 0;
         return p;
     }
@@ -673,7 +673,7 @@ internal unsafe partial class Module
     public static void DestroyList(std.c * p)
     {
         // Items are cleared before the head node is deleted, since the clear starts from the head.
-        dj(p);
+        Clear(p);
         delete((void*)(*((int*)((byte*)p + 4))));
         *((int*)((byte*)p + 4)) = 0;
     }
@@ -777,7 +777,7 @@ internal unsafe partial class Module
     public static void DestroyList(std.f * p)
     {
         // Same order as ReleaseList: clear the points, then free the head, then zero the pointer.
-        eo(p);
+        Clear(p);
         delete((void*)(*((int*)((byte*)p + 4))));
         *((int*)((byte*)p + 4)) = 0;
     }
@@ -835,7 +835,7 @@ internal unsafe partial class Module
     public static void ReleaseList(std.c * p)
     {
         // Same order as the destructor: clear items, free the head, zero the pointer.
-        dj(p);
+        Clear(p);
         delete((void*)(*((int*)((byte*)p + 4))));
         *((int*)((byte*)p + 4)) = 0;
     }
@@ -844,7 +844,7 @@ internal unsafe partial class Module
     ///C++ inline function: _Nodeptr list<AutoScanItem,allocator<AutoScanItem>>::_Buynode()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.r._Node* eb(std.c * p)
+    public static std.r._Node* BuyHeadNode(std.c * p)
     {
         // As for the point list: the head node links to itself.
         std.r._Node* t = BuyNodes((std.v*)p, 1);
@@ -857,7 +857,7 @@ internal unsafe partial class Module
     ///C++ inline function: void list<AutoScanItem,allocator<AutoScanItem>>::clear()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void dj(std.c * p)
+    public static void Clear(std.c * p)
     {
         std.r._Node* m0 = (std.r._Node*)(*((int*)((byte*)p + 4)));
         std.r._Node* t = (std.r._Node*)(*((int*)NextNode(m0)));
@@ -1177,7 +1177,7 @@ internal unsafe partial class Module
         // The length is taken with strlen, so _Ptr must be non-null and zero-terminated; the
         // terminator itself is not counted.
         uint t = strlen(_Ptr);
-        br(p, _Ptr, t);
+        AssignString(p, _Ptr, t);
         return p;
     }
 
@@ -1280,7 +1280,7 @@ internal unsafe partial class Module
         *((double*)((byte*)p + 32)) = *((double*)((byte*)t + 32));
         // Every field above is a plain value copy; only the point list at offset 40 needs a real
         // copy so the two items do not share nodes.
-        cx((std.f*)((byte*)p + 40), (std.f*)((byte*)t + 40));
+        ConstructList((std.f*)((byte*)p + 40), (std.f*)((byte*)t + 40));
         return p;
     }
 
@@ -1294,7 +1294,7 @@ internal unsafe partial class Module
         // Same rule as construction: _Ptr must be zero-terminated and its length excludes the
         // terminator.
         uint t = strlen(_Ptr);
-        return br(p, _Ptr, t);
+        return AssignString(p, _Ptr, t);
     }
 
     ///<summary>
@@ -1304,7 +1304,7 @@ internal unsafe partial class Module
     /// <param name="_Roff">Argument _Roff</param>
     /// <param name="_Count">Argument _Count</param>
     /// </summary>
-    public static std.b* br(std.b * p, std.b * _Right, uint _Roff, uint _Count)
+    public static std.b* AssignString(std.b * p, std.b * _Right, uint _Roff, uint _Count)
     {
         if (Size(_Right) < _Roff) StringRangeError((std._String_base*)p);
         uint t = Size(_Right) - _Roff;
@@ -1323,11 +1323,11 @@ internal unsafe partial class Module
     /// <param name="_Ptr">Argument _Ptr</param>
     /// <param name="_Count">Argument _Count</param>
     /// </summary>
-    public static std.b* br(std.b * p, sbyte * _Ptr, uint _Count)
+    public static std.b* AssignString(std.b * p, sbyte * _Ptr, uint _Count)
     {
         // Chars from this string's own buffer are assigned as a part of it, so that growing
         // cannot free them before they are copied.
-        if (StringInside(p, _Ptr)) return br(p, p, (uint)(_Ptr - StringPointer(p)), _Count);
+        if (StringInside(p, _Ptr)) return AssignString(p, p, (uint)(_Ptr - StringPointer(p)), _Count);
         Grow(p, _Count);
         MoveChars(StringPointer(p), _Ptr, _Count);
         *((int*)((byte*)p + 20)) = (int)_Count;
@@ -1453,7 +1453,7 @@ internal unsafe partial class Module
         // The tag is only a marker that picks the forward-iterator insert; its value is never
         // read.
         std.forward_iterator_tag t = default(std.forward_iterator_tag);
-        gj(p, _Where, _First, _Last, t);
+        InsertRange(p, _Where, _First, _Last, t);
     }
 
     ///<summary>
@@ -1463,7 +1463,7 @@ internal unsafe partial class Module
     /// <param name="_First">Argument _First</param>
     /// <param name="_Last">Argument _Last</param>
     /// </summary>
-    public static void gj(std.c * p, std.c.iterator _Where, std.c.const_iterator _First, std.c.const_iterator _Last, std.forward_iterator_tag __unnamed003)
+    public static void InsertRange(std.c * p, std.c.iterator _Where, std.c.const_iterator _First, std.c.const_iterator _Last, std.forward_iterator_tag __unnamed003)
     {
         std.r._Node* m0 = (std.r._Node*)(*((int*)&_Where));
         for (; NotEqual(&_First, &_Last); ConstructIterator(&_First, (std.r._Node*)(*((int*)NextNode(IteratorNode(&_First))))))
@@ -1595,7 +1595,7 @@ internal unsafe partial class Module
     {
         // The tag only selects the forward-iterator insert path, as for the item list.
         std.forward_iterator_tag t = default(std.forward_iterator_tag);
-        gl(p, _Where, _First, _Last, t);
+        InsertRange(p, _Where, _First, _Last, t);
     }
 
     ///<summary>
@@ -1605,7 +1605,7 @@ internal unsafe partial class Module
     /// <param name="_First">Argument _First</param>
     /// <param name="_Last">Argument _Last</param>
     /// </summary>
-    public static void gl(std.f * p, std.f.iterator _Where, std.f.const_iterator _First, std.f.const_iterator _Last, std.forward_iterator_tag __unnamed003)
+    public static void InsertRange(std.f * p, std.f.iterator _Where, std.f.const_iterator _First, std.f.const_iterator _Last, std.forward_iterator_tag __unnamed003)
     {
         std.i._Node* m0 = (std.i._Node*)(*((int*)&_Where));
         for (; NotEqual(&_First, &_Last); ConstructIterator(&_First, (std.i._Node*)(*((int*)NextNode(IteratorNode(&_First))))))
@@ -1646,7 +1646,7 @@ internal unsafe partial class Module
         // list 40 bytes further.
         std.r._Node* m0 = (std.r._Node*)((byte*)p + 8);
         t = (std.r._Node*)((byte*)m0 + 40);
-        eo((std.f*)t);
+        Clear((std.f*)t);
         // The head node of the item's point list is freed last, after its elements are cleared.
         delete((void*)(*((int*)((byte*)t + 4))));
         *((int*)((byte*)t + 4)) = 0;
