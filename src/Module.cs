@@ -241,8 +241,7 @@ internal unsafe partial class Module
         m_hGCHandle = System.Runtime.InteropServices.GCHandle.Alloc(null);
         // The handle is stored as a 32-bit value, so this layout only holds where pointers are
         // four bytes wide; ToInt32 throws on a handle that does not fit.
-        IntPtr __intPtr = (IntPtr)m_hGCHandle;
-        *((int*)p) = __intPtr.ToInt32();
+        *((int*)p) = ((IntPtr)m_hGCHandle).ToInt32();
         return p;
     }
 
@@ -253,13 +252,9 @@ internal unsafe partial class Module
     public static void FreeRoot(g * p)
     {
 
-        System.Runtime.InteropServices.GCHandle m_hGCHandle;
-        System.IntPtr zzz;
-        zzz = new System.IntPtr();
         // Rebuilds the handle from the 32-bit value written by CreateRoot; the slot must hold a
         // live handle, since freeing a zero or already freed value throws.
-        zzz = new System.IntPtr(*((int*)p));
-        m_hGCHandle = (System.Runtime.InteropServices.GCHandle)zzz;
+        System.Runtime.InteropServices.GCHandle m_hGCHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*((int*)p));
 
         // Free releases the root so the managed object can be collected; the slot is then zeroed
         // so the stale value is not reused.
@@ -274,13 +269,9 @@ internal unsafe partial class Module
     /// </summary>
     public static g* SetRoot(g * p, VelveVel.ManagedAutoScan m)
     {
-        System.Runtime.InteropServices.GCHandle m_hGCHandle;
-        System.IntPtr zzz;
-        zzz = new System.IntPtr();
         // The slot must already hold a handle from CreateRoot; setting a target replaces any
         // previous one without allocating a new handle.
-        zzz = new System.IntPtr(*((int*)p));
-        m_hGCHandle = (System.Runtime.InteropServices.GCHandle)zzz;
+        System.Runtime.InteropServices.GCHandle m_hGCHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*((int*)p));
 
         // While this target is set the managed object stays reachable from the native side until
         // the handle is freed.
@@ -515,11 +506,7 @@ internal unsafe partial class Module
         // at its start.
         Feedback* t = (Feedback*)((byte*)p + 4);
 
-        System.Runtime.InteropServices.GCHandle m_hGCHandle;
-        System.IntPtr zzz;
-        zzz = new System.IntPtr();
-        zzz = new System.IntPtr(*((int*)t));
-        m_hGCHandle = (System.Runtime.InteropServices.GCHandle)zzz;
+        System.Runtime.InteropServices.GCHandle m_hGCHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*((int*)t));
 
         // Each feedback object frees its handle exactly once here; the slot is zeroed afterwards.
         m_hGCHandle.Free();
