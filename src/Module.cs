@@ -168,7 +168,7 @@ internal unsafe partial class Module
     public static sbyte* MoveChars(sbyte * _First1, sbyte * _First2, uint _Count)
     {
         // memmove is used so that overlapping source and destination ranges still copy correctly.
-        return (sbyte*)memmove((void *)_First1, (void *)_First2, _Count);
+        return (sbyte*)memmove(_First1, _First2, _Count);
     }
 
     ///<summary>
@@ -351,7 +351,7 @@ internal unsafe partial class Module
     /// </summary>
     public static void Deallocate(std.d * p, sbyte * _Ptr, uint __unnamed001)
     {
-        delete((void *)_Ptr);
+        delete(_Ptr);
     }
 
     ///<summary>
@@ -464,8 +464,8 @@ internal unsafe partial class Module
         DestroyScanner(p);
         // Freeing after destruction keeps the order: members are torn down while the memory is
         // still valid.
-        if ((t & 1u) != 0) delete((void*)p);
-        return (void*)p;
+        if ((t & 1u) != 0) delete(p);
+        return p;
     }
 
     ///<summary>
@@ -476,8 +476,8 @@ internal unsafe partial class Module
     {
         // Same pattern as the scanner: destroy always, free only when bit 0 of t is set.
         DestroyFeedback(p);
-        if ((t & 1u) != 0) delete((void*)p);
-        return (void*)p;
+        if ((t & 1u) != 0) delete(p);
+        return p;
     }
 
     ///<summary>
@@ -896,7 +896,7 @@ internal unsafe partial class Module
     /// </summary>
     public static void DeleteNode(std.v * p, std.r._Node * _Ptr, uint __unnamed001)
     {
-        delete((void *)_Ptr);
+        delete(_Ptr);
     }
 
     ///<summary>
@@ -1015,7 +1015,7 @@ internal unsafe partial class Module
     /// </summary>
     public static void DeleteNode(std.l * p, std.i._Node * _Ptr, uint __unnamed001)
     {
-        delete((void *)_Ptr);
+        delete(_Ptr);
     }
 
     ///<summary>
@@ -1618,8 +1618,8 @@ internal unsafe partial class Module
         // Destroys the item inside the node first, then frees the node only when bit 0 of t is
         // set.
         DestroyNodeItem(p);
-        if ((t & 1u) != 0) delete((void*)p);
-        return (void*)p;
+        if ((t & 1u) != 0) delete(p);
+        return p;
     }
 
     ///<summary>
