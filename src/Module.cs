@@ -117,37 +117,37 @@ internal unsafe partial class Module
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool ScanPixelLevel(CUnmanagedAutoScan* p0, tagPixelLevel p1, sbyte** p2, std.c* p3, int* p4, int* p5, int p6, int p7);
+    public static extern bool ScanPixelLevel(CUnmanagedAutoScan* p0, tagPixelLevel p1, sbyte** p2, std.item_list* p3, int* p4, int* p5, int p6, int p7);
 
     [DllImport("AutoScanLib", EntryPoint = "ScanPixelLevelUnlimited")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool ScanPixelLevel(CUnmanagedAutoScan* p0, tagPixelLevel p1, sbyte** p2, std.c* p3);
+    public static extern bool ScanPixelLevel(CUnmanagedAutoScan* p0, tagPixelLevel p1, sbyte** p2, std.item_list* p3);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool ScanSubImage(CUnmanagedAutoScan* p0, tagSubImage p1, sbyte** p2, std.c* p3, int* p4, int* p5, int* p6, int p7, int p8, int p9);
+    public static extern bool ScanSubImage(CUnmanagedAutoScan* p0, tagSubImage p1, sbyte** p2, std.item_list* p3, int* p4, int* p5, int* p6, int p7, int p8, int p9);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool ScanByName(CUnmanagedAutoScan* p0, sbyte* p1, sbyte** p2, std.c* p3);
+    public static extern bool ScanByName(CUnmanagedAutoScan* p0, sbyte* p1, sbyte** p2, std.item_list* p3);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool ScanObject(CUnmanagedAutoScan* p0, tagObject p1, sbyte** p2, std.c* p3, int* p4, int* p5, int p6, int p7);
+    public static extern bool ScanObject(CUnmanagedAutoScan* p0, tagObject p1, sbyte** p2, std.item_list* p3, int* p4, int* p5, int p6, int p7);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool ScanByPath(CUnmanagedAutoScan* p0, sbyte* p1, sbyte** p2, std.c* p3);
+    public static extern bool ScanByPath(CUnmanagedAutoScan* p0, sbyte* p1, sbyte** p2, std.item_list* p3);
 
     ///<summary>
     ///C++ inline function: copies the character at _Right into _Left
@@ -175,7 +175,7 @@ internal unsafe partial class Module
     ///C++ inline function: copy constructor of a stateless allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.a* ConstructAllocator(std.a * p, std.a * __unnamed000)
+    public static std.allocator* ConstructAllocator(std.allocator * p, std.allocator * __unnamed000)
     {
         return p;
     }
@@ -217,7 +217,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Right">Argument _Right</param>
     /// </summary>
-    public static std.b* ConstructString(std.b* p, std.b* _Right)
+    public static std.basic_string* ConstructString(std.basic_string* p, std.basic_string* _Right)
     {
         *((int*)((byte*)p + 24)) = 15;
         *((int*)((byte*)p + 20)) = 0;
@@ -233,7 +233,7 @@ internal unsafe partial class Module
     ///C++ inline function: allocates an empty handle and stores it at p
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static g* CreateRoot(g * p)
+    public static gcroot* CreateRoot(gcroot * p)
     {
         System.Runtime.InteropServices.GCHandle m_hGCHandle;
         // The handle starts with no target so that it can be created before the managed object
@@ -249,7 +249,7 @@ internal unsafe partial class Module
     ///C++ inline function: frees the handle stored at p
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void FreeRoot(g * p)
+    public static void FreeRoot(gcroot * p)
     {
 
         // Rebuilds the handle from the 32-bit value written by CreateRoot; the slot must hold a
@@ -267,7 +267,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="m">Argument m</param>
     /// </summary>
-    public static g* SetRoot(g * p, VelveVel.ManagedAutoScan m)
+    public static gcroot* SetRoot(gcroot * p, VelveVel.ManagedAutoScan m)
     {
         // The slot must already hold a handle from CreateRoot; setting a target replaces any
         // previous one without allocating a new handle.
@@ -283,7 +283,7 @@ internal unsafe partial class Module
     ///C++ inline function: const value_type* _Myptr() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static sbyte* StringPointer(std.b * p)
+    public static sbyte* StringPointer(std.basic_string * p)
     {
         sbyte* t;
         // Capacity at offset 24 decides where the characters live: 16 or more means the four bytes
@@ -304,7 +304,7 @@ internal unsafe partial class Module
     ///C++ inline function: constructs the string's value holder from an allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.h* ConstructAllocator(std.h * p, std.d * _Al)
+    public static std._String_val* ConstructAllocator(std._String_val * p, std.char_allocator * _Al)
     {
         return p;
     }
@@ -313,7 +313,7 @@ internal unsafe partial class Module
     ///C++ inline function: copy constructor of allocator<char>
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.d* ConstructAllocator(std.d * p, std.d * __unnamed000)
+    public static std.char_allocator* ConstructAllocator(std.char_allocator * p, std.char_allocator * __unnamed000)
     {
         return p;
     }
@@ -322,7 +322,7 @@ internal unsafe partial class Module
     ///C++ inline function: basic_string<char,char_traits<char>,allocator<char> >::size_type basic_string<char,char_traits<char>,allocator<char> >::size()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static uint Size(std.b * p)
+    public static uint Size(std.basic_string * p)
     {
         return (uint)(*((int*)((byte*)p + 20)));
     }
@@ -331,7 +331,7 @@ internal unsafe partial class Module
     ///C++ inline function: const value_type* _Myptr() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static sbyte* ConstStringPointer(std.b * p)
+    public static sbyte* ConstStringPointer(std.basic_string * p)
     {
         sbyte* t;
         if (16u <= (uint)(*((int*)((byte*)p + 24))))
@@ -349,16 +349,16 @@ internal unsafe partial class Module
     ///C++ inline function: releases the character buffer _Ptr
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void Deallocate(std.d * p, sbyte * _Ptr, uint __unnamed001)
+    public static void Deallocate(std.char_allocator * p, sbyte * _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
     ///<summary>
-    ///C++ inline function: copy constructor of the item allocator
+    ///C++ inline function: copy constructor of the point allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.e* ConstructAllocator(std.e * p, std.e * __unnamed000)
+    public static std.point_allocator* ConstructAllocator(std.point_allocator * p, std.point_allocator * __unnamed000)
     {
         return p;
     }
@@ -367,7 +367,7 @@ internal unsafe partial class Module
     ///C++ inline function: largest size the string allows
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static uint MaxSize(std.b * p)
+    public static uint MaxSize(std.basic_string * p)
     {
         // One less than the allocator limit, leaving room for the terminating zero.
         return 4294967294u;
@@ -378,7 +378,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Count">Argument _Count</param>
     /// </summary>
-    public static sbyte* Allocate(std.d * p, uint _Count)
+    public static sbyte* Allocate(std.char_allocator * p, uint _Count)
     {
         return (sbyte*)@new(_Count);
     }
@@ -387,7 +387,7 @@ internal unsafe partial class Module
     ///C++ inline function: largest count allocator<char> can hand out
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static uint MaxSize(std.d * p)
+    public static uint MaxSize(std.char_allocator * p)
     {
         return 4294967295u;
     }
@@ -437,7 +437,7 @@ internal unsafe partial class Module
     {
         // The message string sits 12 bytes into the error object; the returned pointer is only
         // valid while that object lives.
-        return StringPointer((std.b*)((byte*)p + 12));
+        return StringPointer((std.basic_string*)((byte*)p + 12));
     }
 
     ///<summary>
@@ -491,8 +491,8 @@ internal unsafe partial class Module
         // is pure virtual.
         ConstructFeedback((CUnmanagedAutoScan.CFeedback*)p);
         *((int*)p) = (int)feedbackTable;
-        CreateRoot((g*)((byte*)p + 4));
-        SetRoot((g*)((byte*)p + 4), m);
+        CreateRoot((gcroot*)((byte*)p + 4));
+        SetRoot((gcroot*)((byte*)p + 4), m);
         return p;
     }
 
@@ -524,7 +524,7 @@ internal unsafe partial class Module
         AutoScanItem* t = (AutoScanItem*)((byte*)p + 40);
         // Clearing the list frees every point node but leaves the head node, which is deleted
         // next.
-        Clear((std.f*)t);
+        Clear((std.point_list*)t);
         // The head node pointer sits four bytes into the list and is zeroed so a second teardown
         // deletes nothing.
         delete((void*)(*((int*)((byte*)t + 4))));
@@ -535,7 +535,7 @@ internal unsafe partial class Module
     ///C++ inline function: basic_string<char,std::char_traits<char>,std::allocator<char> >::~basic_string()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void DestroyString(std.b * p)
+    public static void DestroyString(std.basic_string * p)
     {
         // Only a capacity of 16 or more owns a heap buffer, so only then is there anything to
         // delete; an inline string must never be passed to delete.
@@ -552,7 +552,7 @@ internal unsafe partial class Module
     ///C++ inline function: list<ItemPOINT,allocator<ItemPOINT>>::list()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.f* ConstructList(std.f * p)
+    public static std.point_list* ConstructList(std.point_list * p)
     {
         *((int*)((byte*)p + 4)) = (int)BuyHeadNode(p);
         *((int*)((byte*)p + 8)) = 0;
@@ -563,7 +563,7 @@ internal unsafe partial class Module
     ///C++ inline function: clears the point list and frees its head node
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void ReleaseList(std.f * p)
+    public static void ReleaseList(std.point_list * p)
     {
         // Elements go first because clearing walks the ring from the head node, which must still
         // exist.
@@ -576,10 +576,10 @@ internal unsafe partial class Module
     ///C++ inline function: _Nodeptr list<ItemPOINT,allocator<ItemPOINT>>::_Buynode()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.i._Node* BuyHeadNode(std.f * p)
+    public static std.point_list_storage._Node* BuyHeadNode(std.point_list * p)
     {
         // The head node links to itself, so that an empty list's begin() is its end().
-        std.i._Node* t = BuyNodes((std.l*)p, 1);
+        std.point_list_storage._Node* t = BuyNodes((std.point_node_allocator*)p, 1);
         ConstructLink(NextNode(t), &t);
         ConstructLink(PrevNode(t), &t);
         return t;
@@ -589,17 +589,17 @@ internal unsafe partial class Module
     ///C++ inline function: void list<ItemPOINT,allocator<ItemPOINT>>::clear()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void Clear(std.f * p)
+    public static void Clear(std.point_list * p)
     {
-        std.i._Node* m0 = (std.i._Node*)(*((int*)((byte*)p + 4)));
-        std.i._Node* t = (std.i._Node*)(*((int*)NextNode(m0)));
+        std.point_list_storage._Node* m0 = (std.point_list_storage._Node*)(*((int*)((byte*)p + 4)));
+        std.point_list_storage._Node* t = (std.point_list_storage._Node*)(*((int*)NextNode(m0)));
         ConstructLink(NextNode(m0), &m0);
         ConstructLink(PrevNode(m0), &m0);
         *((int*)((byte*)p + 8)) = 0;
         while (t != m0)
         {
-            std.i._Node* m1 = (std.i._Node*)(*((int*)NextNode(t)));
-            DeleteNode((std.l*)p, t, 1);
+            std.point_list_storage._Node* m1 = (std.point_list_storage._Node*)(*((int*)NextNode(t)));
+            DeleteNode((std.point_node_allocator*)p, t, 1);
             t = m1;
         }
     }
@@ -609,15 +609,15 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Right">Argument _Right</param>
     /// </summary>
-    public static std.f* ConstructList(std.f * p, std.f * _Right)
+    public static std.point_list* ConstructList(std.point_list * p, std.point_list * _Right)
     {
-        std.f.iterator t;
-        std.f.const_iterator m0;
-        std.f.const_iterator m1;
+        std.point_list.iterator t;
+        std.point_list.const_iterator m0;
+        std.point_list.const_iterator m1;
         ConstructList(p);
         End(p, &t);
         End(_Right, &m1);
-        ConstructIterator(&m0, (std.i._Node*)(*((int*)NextNode(IteratorNode(&m1)))));
+        ConstructIterator(&m0, (std.point_list_storage._Node*)(*((int*)NextNode(IteratorNode(&m1)))));
         InsertRange(p, t, m0, m1);
         return p;
     }
@@ -627,7 +627,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="t">Argument t</param>
     /// </summary>
-    public static std.f.iterator* End(std.f * p, std.f.iterator * t)
+    public static std.point_list.iterator* End(std.point_list * p, std.point_list.iterator * t)
     {
         *((int*)t) = *((int*)((byte*)p + 4));
         return t;
@@ -637,7 +637,7 @@ internal unsafe partial class Module
     ///C++ inline function: list<ItemPOINT,allocator<ItemPOINT>>::size_type list<ItemPOINT,allocator<ItemPOINT>>::size() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static uint Size(std.f * p)
+    public static uint Size(std.point_list * p)
     {
         return (uint)(*((int*)((byte*)p + 8)));
     }
@@ -646,7 +646,7 @@ internal unsafe partial class Module
     ///C++ inline function: list<AutoScanItem,allocator<AutoScanItem>>::list()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.c* ConstructList(std.c * p)
+    public static std.item_list* ConstructList(std.item_list * p)
     {
         *((int*)((byte*)p + 4)) = (int)BuyHeadNode(p);
         *((int*)((byte*)p + 8)) = 0;
@@ -657,7 +657,7 @@ internal unsafe partial class Module
     ///C++ inline function: list<AutoScanItem,allocator<AutoScanItem>>::~list()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void DestroyList(std.c * p)
+    public static void DestroyList(std.item_list * p)
     {
         // Items are cleared before the head node is deleted, since the clear starts from the head.
         Clear(p);
@@ -670,7 +670,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="t">Argument t</param>
     /// </summary>
-    public static std.c.iterator* End(std.c * p, std.c.iterator * t)
+    public static std.item_list.iterator* End(std.item_list * p, std.item_list.iterator * t)
     {
         *((int*)t) = *((int*)((byte*)p + 4));
         return t;
@@ -680,7 +680,7 @@ internal unsafe partial class Module
     ///C++ inline function: list<AutoScanItem,allocator<AutoScanItem>>::size_type list<AutoScanItem,allocator<AutoScanItem>>::size() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static uint Size(std.c * p)
+    public static uint Size(std.item_list * p)
     {
         return (uint)(*((int*)((byte*)p + 8)));
     }
@@ -689,7 +689,7 @@ internal unsafe partial class Module
     ///C++ inline function: item list iterator constructor
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.c.iterator* ConstructIterator(std.c.iterator * p)
+    public static std.item_list.iterator* ConstructIterator(std.item_list.iterator * p)
     {
         *((int*)p) = 0;
         return p;
@@ -699,7 +699,7 @@ internal unsafe partial class Module
     ///C++ inline function: AutoScanItem& iterator::operator*() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static AutoScanItem* IteratorValue(std.c.iterator * p)
+    public static AutoScanItem* IteratorValue(std.item_list.iterator * p)
     {
         // An iterator is a node pointer; the value sits 8 bytes in, after the next and previous
         // links; this is only valid on element nodes, never on end().
@@ -711,7 +711,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Right">Argument _Right</param>
     /// </summary>
-    public static bool NotEqual(std.c.const_iterator * p, std.c.const_iterator * _Right)
+    public static bool NotEqual(std.item_list.const_iterator * p, std.item_list.const_iterator * _Right)
     {
         // Iterators compare equal only when they hold the same node, so iterators from different
         // lists never match.
@@ -722,7 +722,7 @@ internal unsafe partial class Module
     ///C++ inline function: point list iterator constructor
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.f.iterator* ConstructIterator(std.f.iterator * p)
+    public static std.point_list.iterator* ConstructIterator(std.point_list.iterator * p)
     {
         *((int*)p) = 0;
         return p;
@@ -732,7 +732,7 @@ internal unsafe partial class Module
     ///C++ inline function: ItemPOINT& iterator::operator*() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static ItemPOINT* IteratorValue(std.f.iterator * p)
+    public static ItemPOINT* IteratorValue(std.point_list.iterator * p)
     {
         // Same node layout as items: next link at 0, previous link at 4, value at 8.
         return (ItemPOINT*)(*((int*)p) + 8);
@@ -743,7 +743,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Right">Argument _Right</param>
     /// </summary>
-    public static bool NotEqual(std.f.const_iterator * p, std.f.const_iterator * _Right)
+    public static bool NotEqual(std.point_list.const_iterator * p, std.point_list.const_iterator * _Right)
     {
         return *((int*)p) != *((int*)_Right);
     }
@@ -752,16 +752,16 @@ internal unsafe partial class Module
     ///C++ inline function: address of the point node's next link
     /// <param name="_Pnode">Argument _Pnode</param>
     /// </summary>
-    public static std.i._Node** NextNode(std.i._Node * _Pnode)
+    public static std.point_list_storage._Node** NextNode(std.point_list_storage._Node * _Pnode)
     {
-        return (std.i._Node**)_Pnode;
+        return (std.point_list_storage._Node**)_Pnode;
     }
 
     ///<summary>
     ///C++ inline function: list<ItemPOINT,allocator<ItemPOINT>>::~list()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void DestroyList(std.f * p)
+    public static void DestroyList(std.point_list * p)
     {
         // Same order as ReleaseList: clear the points, then free the head, then zero the pointer.
         Clear(p);
@@ -773,16 +773,16 @@ internal unsafe partial class Module
     ///C++ inline function: constructs the point list base from an allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.j* ConstructAllocator(std.j * p, std.e * _Al)
+    public static std.point_list_base* ConstructAllocator(std.point_list_base * p, std.point_allocator * _Al)
     {
         return p;
     }
 
     ///<summary>
-    ///C++ inline function: default constructor of the item allocator
+    ///C++ inline function: default constructor of the point allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.e* ConstructAllocator(std.e * p)
+    public static std.point_allocator* ConstructAllocator(std.point_allocator * p)
     {
         return p;
     }
@@ -791,25 +791,25 @@ internal unsafe partial class Module
     ///C++ inline function: address of the item node's next link
     /// <param name="_Pnode">Argument _Pnode</param>
     /// </summary>
-    public static std.r._Node** NextNode(std.r._Node * _Pnode)
+    public static std.item_list_storage._Node** NextNode(std.item_list_storage._Node * _Pnode)
     {
-        return (std.r._Node**)_Pnode;
+        return (std.item_list_storage._Node**)_Pnode;
     }
 
     ///<summary>
     ///C++ inline function: address of the item node's previous link
     /// <param name="_Pnode">Argument _Pnode</param>
     /// </summary>
-    public static std.r._Node** PrevNode(std.r._Node * _Pnode)
+    public static std.item_list_storage._Node** PrevNode(std.item_list_storage._Node * _Pnode)
     {
-        return (std.r._Node**)((byte*)_Pnode + 4);
+        return (std.item_list_storage._Node**)((byte*)_Pnode + 4);
     }
 
     ///<summary>
     ///C++ inline function: list<AutoScanItem,allocator<AutoScanItem>>::end() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.c.const_iterator* End(std.c * p, std.c.const_iterator * t)
+    public static std.item_list.const_iterator* End(std.item_list * p, std.item_list.const_iterator * t)
     {
         *((int*)t) = *((int*)((byte*)p + 4));
         return t;
@@ -819,7 +819,7 @@ internal unsafe partial class Module
     ///C++ inline function: clears the item list and frees its head node
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void ReleaseList(std.c * p)
+    public static void ReleaseList(std.item_list * p)
     {
         // Same order as the destructor: clear items, free the head, zero the pointer.
         Clear(p);
@@ -831,10 +831,10 @@ internal unsafe partial class Module
     ///C++ inline function: _Nodeptr list<AutoScanItem,allocator<AutoScanItem>>::_Buynode()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.r._Node* BuyHeadNode(std.c * p)
+    public static std.item_list_storage._Node* BuyHeadNode(std.item_list * p)
     {
         // As for the point list: the head node links to itself.
-        std.r._Node* t = BuyNodes((std.v*)p, 1);
+        std.item_list_storage._Node* t = BuyNodes((std.item_node_allocator*)p, 1);
         ConstructLink(NextNode(t), &t);
         ConstructLink(PrevNode(t), &t);
         return t;
@@ -844,19 +844,19 @@ internal unsafe partial class Module
     ///C++ inline function: void list<AutoScanItem,allocator<AutoScanItem>>::clear()
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void Clear(std.c * p)
+    public static void Clear(std.item_list * p)
     {
-        std.r._Node* m0 = (std.r._Node*)(*((int*)((byte*)p + 4)));
-        std.r._Node* t = (std.r._Node*)(*((int*)NextNode(m0)));
+        std.item_list_storage._Node* m0 = (std.item_list_storage._Node*)(*((int*)((byte*)p + 4)));
+        std.item_list_storage._Node* t = (std.item_list_storage._Node*)(*((int*)NextNode(m0)));
         ConstructLink(NextNode(m0), &m0);
         ConstructLink(PrevNode(m0), &m0);
         *((int*)((byte*)p + 8)) = 0;
         while (t != m0)
         {
-            std.r._Node* m1 = (std.r._Node*)(*((int*)NextNode(t)));
+            std.item_list_storage._Node* m1 = (std.item_list_storage._Node*)(*((int*)NextNode(t)));
             // Each item's outline goes with it.
-            FreeNode((std.v*)p, t);
-            DeleteNode((std.v*)p, t, 1);
+            FreeNode((std.item_node_allocator*)p, t);
+            DeleteNode((std.item_node_allocator*)p, t, 1);
             t = m1;
         }
     }
@@ -865,25 +865,25 @@ internal unsafe partial class Module
     ///C++ inline function: constructs the item list base from an allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.u* ConstructAllocator(std.u * p, std.q * _Al)
+    public static std.item_list_base* ConstructAllocator(std.item_list_base * p, std.item_allocator * _Al)
     {
         return p;
     }
 
     ///<summary>
-    ///C++ inline function: default constructor of the item node allocator
+    ///C++ inline function: default constructor of the item allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.q* ConstructAllocator(std.q * p)
+    public static std.item_allocator* ConstructAllocator(std.item_allocator * p)
     {
         return p;
     }
 
     ///<summary>
-    ///C++ inline function: copy constructor of the item node allocator
+    ///C++ inline function: copy constructor of the item allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.q* ConstructAllocator(std.q * p, std.q * __unnamed000)
+    public static std.item_allocator* ConstructAllocator(std.item_allocator * p, std.item_allocator * __unnamed000)
     {
         return p;
     }
@@ -894,7 +894,7 @@ internal unsafe partial class Module
     /// <param name="_Ptr">Argument _Ptr</param>
     /// <param name="__unnamed001">Argument __unnamed001</param>
     /// </summary>
-    public static void DeleteNode(std.v * p, std.r._Node * _Ptr, uint __unnamed001)
+    public static void DeleteNode(std.item_node_allocator * p, std.item_list_storage._Node * _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
@@ -904,7 +904,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Ptr">Argument _Ptr</param>
     /// </summary>
-    public static void FreeNode(std.v * p, std.r._Node * _Ptr)
+    public static void FreeNode(std.item_node_allocator * p, std.item_list_storage._Node * _Ptr)
     {
         DestroyNodeItem(_Ptr);
     }
@@ -914,7 +914,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Pnode">Argument _Pnode</param>
     /// </summary>
-    public static std.c.iterator* ConstructIterator(std.c.iterator * p, std.r._Node *_Pnode)
+    public static std.item_list.iterator* ConstructIterator(std.item_list.iterator * p, std.item_list_storage._Node *_Pnode)
     {
         *((int*)p) = (int)_Pnode;
         return p;
@@ -924,7 +924,7 @@ internal unsafe partial class Module
     ///C++ inline function: AutoScanItem* iterator::operator->() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static AutoScanItem* IteratorPointer(std.c.iterator * p)
+    public static AutoScanItem* IteratorPointer(std.item_list.iterator * p)
     {
         return (AutoScanItem*)(*((int*)p) + 8);
     }
@@ -933,7 +933,7 @@ internal unsafe partial class Module
     ///C++ inline function: item list const_iterator constructor
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.c.const_iterator* ConstructIterator(std.c.const_iterator * p)
+    public static std.item_list.const_iterator* ConstructIterator(std.item_list.const_iterator * p)
     {
         *((int*)p) = 0;
         return p;
@@ -944,7 +944,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Right">Argument _Right</param>
     /// </summary>
-    public static bool Equal(std.c.const_iterator * p, std.c.const_iterator * _Right)
+    public static bool Equal(std.item_list.const_iterator * p, std.item_list.const_iterator * _Right)
     {
         return *((int*)p) == *((int*)_Right);
     }
@@ -954,7 +954,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Pnode">Argument _Pnode</param>
     /// </summary>
-    public static std.f.iterator* ConstructIterator(std.f.iterator * p, std.i._Node * _Pnode)
+    public static std.point_list.iterator* ConstructIterator(std.point_list.iterator * p, std.point_list_storage._Node * _Pnode)
     {
         *((int*)p) = (int)_Pnode;
         return p;
@@ -964,7 +964,7 @@ internal unsafe partial class Module
     ///C++ inline function: ItemPOINT* iterator::operator->() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static ItemPOINT* IteratorPointer(std.f.iterator * p)
+    public static ItemPOINT* IteratorPointer(std.point_list.iterator * p)
     {
         return (ItemPOINT*)(*((int*)p) + 8);
     }
@@ -973,7 +973,7 @@ internal unsafe partial class Module
     ///C++ inline function: point list const_iterator constructor
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.f.const_iterator* ConstructIterator(std.f.const_iterator * p)
+    public static std.point_list.const_iterator* ConstructIterator(std.point_list.const_iterator * p)
     {
         *((int*)p) = 0;
         return p;
@@ -984,7 +984,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Right">Argument _Right</param>
     /// </summary>
-    public static bool Equal(std.f.const_iterator * p, std.f.const_iterator * _Right)
+    public static bool Equal(std.point_list.const_iterator * p, std.point_list.const_iterator * _Right)
     {
         return *((int*)p) == *((int*)_Right);
     }
@@ -993,16 +993,16 @@ internal unsafe partial class Module
     ///C++ inline function: address of the point node's previous link
     /// <param name="_Pnode">Argument _Pnode</param>
     /// </summary>
-    public static std.i._Node** PrevNode(std.i._Node * _Pnode)
+    public static std.point_list_storage._Node** PrevNode(std.point_list_storage._Node * _Pnode)
     {
-        return (std.i._Node**)((byte*)_Pnode + 4);
+        return (std.point_list_storage._Node**)((byte*)_Pnode + 4);
     }
 
     ///<summary>
     ///C++ inline function: constructs the point list value holder from an allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.k* ConstructAllocator(std.k * p, std.e * _Al)
+    public static std.point_list_value* ConstructAllocator(std.point_list_value * p, std.point_allocator * _Al)
     {
         return p;
     }
@@ -1013,7 +1013,7 @@ internal unsafe partial class Module
     /// <param name="_Ptr">Argument _Ptr</param>
     /// <param name="__unnamed001">Argument __unnamed001</param>
     /// </summary>
-    public static void DeleteNode(std.l * p, std.i._Node * _Ptr, uint __unnamed001)
+    public static void DeleteNode(std.point_node_allocator * p, std.point_list_storage._Node * _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
@@ -1023,11 +1023,11 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Count">Argument _Count</param>
     /// </summary>
-    public static std.i._Node* BuyNodes(std.l * p, uint _Count)
+    public static std.point_list_storage._Node* BuyNodes(std.point_node_allocator * p, uint _Count)
     {
         // A point node is 16 bytes: two four-byte links and an eight-byte point. For _Count of 3
         // that is 48 bytes; a very large _Count wraps the product.
-        return (std.i._Node*)@new(_Count * 16);
+        return (std.point_list_storage._Node*)@new(_Count * 16);
     }
 
     ///<summary>
@@ -1036,7 +1036,7 @@ internal unsafe partial class Module
     /// <param name="_Ptr">Argument _Ptr</param>
     /// <param name="_Val">Argument _Val</param>
     /// </summary>
-    public static void ConstructLink(std.m * p, std.i._Node **_Ptr, std.i._Node **_Val)
+    public static void ConstructLink(std.point_link_allocator * p, std.point_list_storage._Node **_Ptr, std.point_list_storage._Node **_Val)
     {
         // A null target is skipped, so building a link into no storage does nothing.
         if (_Ptr != null) *((int*)_Ptr) = *((int*)_Val);
@@ -1047,15 +1047,15 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Ptr">Argument _Ptr</param>
     /// </summary>
-    public static void DestroyLink(std.m * p, std.i._Node **_Ptr)
+    public static void DestroyLink(std.point_link_allocator * p, std.point_list_storage._Node **_Ptr)
     {
     }
 
     ///<summary>
-    ///C++ inline function: constructs the item node allocator holder from an allocator
+    ///C++ inline function: constructs the item list value holder from an allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.z* ConstructAllocator(std.z * p, std.q * _Al)
+    public static std.item_list_value* ConstructAllocator(std.item_list_value * p, std.item_allocator * _Al)
     {
         return p;
     }
@@ -1065,11 +1065,11 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Count">Argument _Count</param>
     /// </summary>
-    public static std.r._Node* BuyNodes(std.v * p, uint _Count)
+    public static std.item_list_storage._Node* BuyNodes(std.item_node_allocator * p, uint _Count)
     {
         // An item node is 64 bytes: two four-byte links plus a 56-byte item. For _Count of 2 that
         // is 128 bytes; the product wraps for very large counts.
-        return (std.r._Node*)@new(_Count * 64);
+        return (std.item_list_storage._Node*)@new(_Count * 64);
     }
 
     ///<summary>
@@ -1078,7 +1078,7 @@ internal unsafe partial class Module
     /// <param name="_Ptr">Argument _Ptr</param>
     /// <param name="_Val">Argument _Val</param>
     /// </summary>
-    public static void ConstructLink(std.aa * p, std.r._Node **_Ptr, std.r._Node **_Val)
+    public static void ConstructLink(std.item_link_allocator * p, std.item_list_storage._Node **_Ptr, std.item_list_storage._Node **_Val)
     {
         // A null target is skipped, as for point node links.
         if (_Ptr != null) *((int*)_Ptr) = *((int*)_Val);
@@ -1089,7 +1089,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Ptr">Argument _Ptr</param>
     /// </summary>
-    public static void DestroyLink(std.aa * p, std.r._Node **_Ptr)
+    public static void DestroyLink(std.item_link_allocator * p, std.item_list_storage._Node **_Ptr)
     {
     }
 
@@ -1098,7 +1098,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Pnode">Argument _Pnode</param>
     /// </summary>
-    public static std.c.const_iterator* ConstructIterator(std.c.const_iterator * p, std.r._Node * _Pnode)
+    public static std.item_list.const_iterator* ConstructIterator(std.item_list.const_iterator * p, std.item_list_storage._Node * _Pnode)
     {
         *((int*)p) = (int)_Pnode;
         return p;
@@ -1108,7 +1108,7 @@ internal unsafe partial class Module
     ///C++ inline function: const AutoScanItem& const_iterator::operator*() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static AutoScanItem* IteratorValue(std.c.const_iterator * p)
+    public static AutoScanItem* IteratorValue(std.item_list.const_iterator * p)
     {
         return (AutoScanItem*)(*((int*)p) + 8);
     }
@@ -1117,9 +1117,9 @@ internal unsafe partial class Module
     ///C++ inline function: const _Nodeptr& const_iterator::_Mynode() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.r._Node* IteratorNode(std.c.const_iterator * p)
+    public static std.item_list_storage._Node* IteratorNode(std.item_list.const_iterator * p)
     {
-        return (std.r._Node*)(*((int*)p));
+        return (std.item_list_storage._Node*)(*((int*)p));
     }
 
     ///<summary>
@@ -1127,7 +1127,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Pnode">Argument _Pnode</param>
     /// </summary>
-    public static std.f.const_iterator* ConstructIterator(std.f.const_iterator * p, std.i._Node * _Pnode)
+    public static std.point_list.const_iterator* ConstructIterator(std.point_list.const_iterator * p, std.point_list_storage._Node * _Pnode)
     {
         *((int*)p) = (int)_Pnode;
         return p;
@@ -1137,7 +1137,7 @@ internal unsafe partial class Module
     ///C++ inline function: const ItemPOINT& const_iterator::operator*() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static ItemPOINT* IteratorValue(std.f.const_iterator * p)
+    public static ItemPOINT* IteratorValue(std.point_list.const_iterator * p)
     {
         return (ItemPOINT*)(*((int*)p) + 8);
     }
@@ -1146,9 +1146,9 @@ internal unsafe partial class Module
     ///C++ inline function: const _Nodeptr& const_iterator::_Mynode() const
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.i._Node* IteratorNode(std.f.const_iterator * p)
+    public static std.point_list_storage._Node* IteratorNode(std.point_list.const_iterator * p)
     {
-        return (std.i._Node*)(*((int*)p));
+        return (std.point_list_storage._Node*)(*((int*)p));
     }
 
     ///<summary>
@@ -1156,7 +1156,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Ptr">Argument _Ptr</param>
     /// </summary>
-    public static std.b* ConstructString(std.b * p, sbyte * _Ptr)
+    public static std.basic_string* ConstructString(std.basic_string * p, sbyte * _Ptr)
     {
         *((int*)((byte*)p + 24)) = 15;
         *((int*)((byte*)p + 20)) = 0;
@@ -1172,7 +1172,7 @@ internal unsafe partial class Module
     ///C++ inline function: address of the ItemPOINT held by the node _Pnode
     /// <param name="_Pnode">Argument _Pnode</param>
     /// </summary>
-    public static ItemPOINT* NodeValue(std.i._Node * _Pnode)
+    public static ItemPOINT* NodeValue(std.point_list_storage._Node * _Pnode)
     {
         return (ItemPOINT*)((byte*)_Pnode + 8);
     }
@@ -1181,7 +1181,7 @@ internal unsafe partial class Module
     ///C++ inline function: largest size the point list allows
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static uint MaxSize(std.f * p)
+    public static uint MaxSize(std.point_list * p)
     {
         // 536870911 is 4294967295 divided by the eight-byte size of a point, rounded down.
         return 536870911u;
@@ -1191,7 +1191,7 @@ internal unsafe partial class Module
     ///C++ inline function: constructs the point list storage from an allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.i* ConstructAllocator(std.i * p, std.e * _Al)
+    public static std.point_list_storage* ConstructAllocator(std.point_list_storage * p, std.point_allocator * _Al)
     {
         return p;
     }
@@ -1201,7 +1201,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Ptr">Argument _Ptr</param>
     /// </summary>
-    public static void FreeNode(std.l * p, std.i._Node * _Ptr)
+    public static void FreeNode(std.point_node_allocator * p, std.point_list_storage._Node * _Ptr)
     {
     }
 
@@ -1209,7 +1209,7 @@ internal unsafe partial class Module
     ///C++ inline function: address of the AutoScanItem held by the node _Pnode
     /// <param name="_Pnode">Argument _Pnode</param>
     /// </summary>
-    public static AutoScanItem* NodeValue(std.r._Node * _Pnode)
+    public static AutoScanItem* NodeValue(std.item_list_storage._Node * _Pnode)
     {
         return (AutoScanItem*)((byte*)_Pnode + 8);
     }
@@ -1218,7 +1218,7 @@ internal unsafe partial class Module
     ///C++ inline function: largest size the item list allows
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static uint MaxSize(std.c * p)
+    public static uint MaxSize(std.item_list * p)
     {
         // 76695844 is 4294967295 divided by the 56-byte size of an item, rounded down.
         return 76695844u;
@@ -1228,7 +1228,7 @@ internal unsafe partial class Module
     ///C++ inline function: constructs the item list storage from an allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.r* ConstructAllocator(std.r * p, std.q * _Al)
+    public static std.item_list_storage* ConstructAllocator(std.item_list_storage * p, std.item_allocator * _Al)
     {
         return p;
     }
@@ -1240,7 +1240,7 @@ internal unsafe partial class Module
     /// <param name="_Prevarg">Argument _Prevarg</param>
     /// <param name="_Myvalarg">Argument _Myvalarg</param>
     /// </summary>
-    public static std.r._Node* ConstructNode(std.r._Node * p, std.r._Node * _Nextarg, std.r._Node * _Prevarg, AutoScanItem * _Myvalarg)
+    public static std.item_list_storage._Node* ConstructNode(std.item_list_storage._Node * p, std.item_list_storage._Node * _Nextarg, std.item_list_storage._Node * _Prevarg, AutoScanItem * _Myvalarg)
     {
         *((int*)p) = (int)_Nextarg;
         *((int*)((byte*)p + 4)) = (int)_Prevarg;
@@ -1267,7 +1267,7 @@ internal unsafe partial class Module
         *((double*)((byte*)p + 32)) = *((double*)((byte*)t + 32));
         // Every field above is a plain value copy; only the point list at offset 40 needs a real
         // copy so the two items do not share nodes.
-        ConstructList((std.f*)((byte*)p + 40), (std.f*)((byte*)t + 40));
+        ConstructList((std.point_list*)((byte*)p + 40), (std.point_list*)((byte*)t + 40));
         return p;
     }
 
@@ -1276,7 +1276,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Ptr">Argument _Ptr</param>
     /// </summary>
-    public static std.b* AssignString(std.b * p, sbyte * _Ptr)
+    public static std.basic_string* AssignString(std.basic_string * p, sbyte * _Ptr)
     {
         // Same rule as construction: _Ptr must be zero-terminated and its length excludes the
         // terminator.
@@ -1291,7 +1291,7 @@ internal unsafe partial class Module
     /// <param name="_Roff">Argument _Roff</param>
     /// <param name="_Count">Argument _Count</param>
     /// </summary>
-    public static std.b* AssignString(std.b * p, std.b * _Right, uint _Roff, uint _Count)
+    public static std.basic_string* AssignString(std.basic_string * p, std.basic_string * _Right, uint _Roff, uint _Count)
     {
         if (Size(_Right) < _Roff) StringRangeError((std._String_base*)p);
         uint t = Size(_Right) - _Roff;
@@ -1310,7 +1310,7 @@ internal unsafe partial class Module
     /// <param name="_Ptr">Argument _Ptr</param>
     /// <param name="_Count">Argument _Count</param>
     /// </summary>
-    public static std.b* AssignString(std.b * p, sbyte * _Ptr, uint _Count)
+    public static std.basic_string* AssignString(std.basic_string * p, sbyte * _Ptr, uint _Count)
     {
         // Chars from this string's own buffer are assigned as a part of it, so that growing
         // cannot free them before they are copied.
@@ -1327,7 +1327,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Newsize">Argument _Newsize</param>
     /// </summary>
-    public static void Grow(std.b * p, uint _Newsize)
+    public static void Grow(std.basic_string * p, uint _Newsize)
     {
         if (MaxSize(p) < _Newsize) StringLengthError((std._String_base*)p);
         uint m0 = (uint)(*((int*)((byte*)p + 24)));
@@ -1336,8 +1336,8 @@ internal unsafe partial class Module
             // The new capacity is _Newsize with its low four bits set, and the buffer holds one
             // more char for the terminating zero. The old chars are not kept: every caller
             // overwrites them.
-            sbyte* t = Allocate((std.d*)p, (_Newsize | 15u) + 1);
-            if (16u <= m0) Deallocate((std.d*)p, StringPointer(p), m0 + 1);
+            sbyte* t = Allocate((std.char_allocator*)p, (_Newsize | 15u) + 1);
+            if (16u <= m0) Deallocate((std.char_allocator*)p, StringPointer(p), m0 + 1);
             *((int*)((byte*)p + 4)) = (int)t;
             *((int*)((byte*)p + 24)) = (int)(_Newsize | 15u);
         }
@@ -1347,16 +1347,16 @@ internal unsafe partial class Module
     ///C++ inline function: default constructor of allocator<char>
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.d* ConstructAllocator(std.d * p)
+    public static std.char_allocator* ConstructAllocator(std.char_allocator * p)
     {
         return p;
     }
 
     ///<summary>
-    ///C++ inline function: largest count the item allocator can hand out
+    ///C++ inline function: largest count the point allocator can hand out
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static uint MaxSize(std.e * p)
+    public static uint MaxSize(std.point_allocator * p)
     {
         // Matches the point list limit: the largest count of eight-byte points that fits in a
         // 32-bit size.
@@ -1364,10 +1364,10 @@ internal unsafe partial class Module
     }
 
     ///<summary>
-    ///C++ inline function: largest count the item node allocator can hand out
+    ///C++ inline function: largest count the item allocator can hand out
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static uint MaxSize(std.q * p)
+    public static uint MaxSize(std.item_allocator * p)
     {
         // Matches the item list limit: the largest count of 56-byte items that fits in a 32-bit
         // size.
@@ -1379,7 +1379,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="t">Argument t</param>
     /// </summary>
-    public static std.f.const_iterator* End(std.f * p, std.f.const_iterator * t)
+    public static std.point_list.const_iterator* End(std.point_list * p, std.point_list.const_iterator * t)
     {
         *((int*)t) = *((int*)((byte*)p + 4));
         return t;
@@ -1390,7 +1390,7 @@ internal unsafe partial class Module
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// <param name="_Ptr">Argument _Ptr</param>
     /// </summary>
-    public static bool StringInside(std.b * p, sbyte * _Ptr)
+    public static bool StringInside(std.basic_string * p, sbyte * _Ptr)
     {
         sbyte* t;
         uint m0;
@@ -1435,7 +1435,7 @@ internal unsafe partial class Module
     /// <param name="_First">Argument _First</param>
     /// <param name="_Last">Argument _Last</param>
     /// </summary>
-    public static void InsertRange(std.c * p, std.c.iterator _Where, std.c.const_iterator _First, std.c.const_iterator _Last)
+    public static void InsertRange(std.item_list * p, std.item_list.iterator _Where, std.item_list.const_iterator _First, std.item_list.const_iterator _Last)
     {
         // The tag is only a marker that picks the forward-iterator insert; its value is never
         // read.
@@ -1450,14 +1450,14 @@ internal unsafe partial class Module
     /// <param name="_First">Argument _First</param>
     /// <param name="_Last">Argument _Last</param>
     /// </summary>
-    public static void InsertRange(std.c * p, std.c.iterator _Where, std.c.const_iterator _First, std.c.const_iterator _Last, std.forward_iterator_tag __unnamed003)
+    public static void InsertRange(std.item_list * p, std.item_list.iterator _Where, std.item_list.const_iterator _First, std.item_list.const_iterator _Last, std.forward_iterator_tag __unnamed003)
     {
-        std.r._Node* m0 = (std.r._Node*)(*((int*)&_Where));
-        for (; NotEqual(&_First, &_Last); ConstructIterator(&_First, (std.r._Node*)(*((int*)NextNode(IteratorNode(&_First))))))
+        std.item_list_storage._Node* m0 = (std.item_list_storage._Node*)(*((int*)&_Where));
+        for (; NotEqual(&_First, &_Last); ConstructIterator(&_First, (std.item_list_storage._Node*)(*((int*)NextNode(IteratorNode(&_First))))))
         {
             // Each copy goes between _Where and the node before it.
-            std.r._Node* m1 = (std.r._Node*)(*((int*)PrevNode(m0)));
-            std.r._Node* t = ConstructNode(BuyNodes((std.v*)p, 1), m0, m1, IteratorValue(&_First));
+            std.item_list_storage._Node* m1 = (std.item_list_storage._Node*)(*((int*)PrevNode(m0)));
+            std.item_list_storage._Node* t = ConstructNode(BuyNodes((std.item_node_allocator*)p, 1), m0, m1, IteratorValue(&_First));
             *((int*)((byte*)p + 8)) += 1;
             ConstructLink(PrevNode(m0), &t);
             ConstructLink(NextNode(m1), &t);
@@ -1468,16 +1468,16 @@ internal unsafe partial class Module
     ///C++ inline function: destroys the item held by the node _Ptr
     /// <param name="_Ptr">Argument _Ptr</param>
     /// </summary>
-    public static void FreeNode(std.r._Node * _Ptr)
+    public static void FreeNode(std.item_list_storage._Node * _Ptr)
     {
         DestroyNodeItem(_Ptr);
     }
 
     ///<summary>
-    ///C++ inline function: constructs the point node allocator holder from an allocator
+    ///C++ inline function: constructs the point link allocator from an allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.m* ConstructAllocator(std.m * p, std.e * __unnamed000)
+    public static std.point_link_allocator* ConstructAllocator(std.point_link_allocator * p, std.point_allocator * __unnamed000)
     {
         return p;
     }
@@ -1486,9 +1486,9 @@ internal unsafe partial class Module
     ///C++ inline function: allocates _Count point nodes
     /// <param name="_Count">Argument _Count</param>
     /// </summary>
-    public static std.i._Node* BuyNodes(uint _Count, std.i._Node *__unnamed001)
+    public static std.point_list_storage._Node* BuyNodes(uint _Count, std.point_list_storage._Node *__unnamed001)
     {
-        return (std.i._Node*)@new(_Count * 16);
+        return (std.point_list_storage._Node*)@new(_Count * 16);
     }
 
     ///<summary>
@@ -1496,7 +1496,7 @@ internal unsafe partial class Module
     /// <param name="_Ptr">Argument _Ptr</param>
     /// <param name="_Val">Argument _Val</param>
     /// </summary>
-    public static void ConstructLink(std.i._Node **_Ptr, std.i._Node **_Val)
+    public static void ConstructLink(std.point_list_storage._Node **_Ptr, std.point_list_storage._Node **_Val)
     {
         if (_Ptr != null) *((int*)_Ptr) = *((int*)_Val);
     }
@@ -1505,15 +1505,15 @@ internal unsafe partial class Module
     ///C++ inline function: destroys a point node link; nothing to do
     /// <param name="_Ptr">Argument _Ptr</param>
     /// </summary>
-    public static void DestroyLink(std.i._Node **_Ptr)
+    public static void DestroyLink(std.point_list_storage._Node **_Ptr)
     {
     }
 
     ///<summary>
-    ///C++ inline function: constructs the item node allocator holder from an allocator
+    ///C++ inline function: constructs the item link allocator from an allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.aa* ConstructAllocator(std.aa * p, std.q * __unnamed000)
+    public static std.item_link_allocator* ConstructAllocator(std.item_link_allocator * p, std.item_allocator * __unnamed000)
     {
         return p;
     }
@@ -1522,9 +1522,9 @@ internal unsafe partial class Module
     ///C++ inline function: allocates _Count item nodes
     /// <param name="_Count">Argument _Count</param>
     /// </summary>
-    public static std.r._Node* BuyNodes(uint _Count, std.r._Node *__unnamed001)
+    public static std.item_list_storage._Node* BuyNodes(uint _Count, std.item_list_storage._Node *__unnamed001)
     {
-        return (std.r._Node*)@new(_Count * 64);
+        return (std.item_list_storage._Node*)@new(_Count * 64);
     }
 
     ///<summary>
@@ -1532,7 +1532,7 @@ internal unsafe partial class Module
     /// <param name="_Ptr">Argument _Ptr</param>
     /// <param name="_Val">Argument _Val</param>
     /// </summary>
-    public static void ConstructLink(std.r._Node **_Ptr, std.r._Node **_Val)
+    public static void ConstructLink(std.item_list_storage._Node **_Ptr, std.item_list_storage._Node **_Val)
     {
         if (_Ptr != null) *((int*)_Ptr) = *((int*)_Val);
     }
@@ -1541,15 +1541,15 @@ internal unsafe partial class Module
     ///C++ inline function: destroys an item node link; nothing to do
     /// <param name="_Ptr">Argument _Ptr</param>
     /// </summary>
-    public static void DestroyLink(std.r._Node **_Ptr)
+    public static void DestroyLink(std.item_list_storage._Node **_Ptr)
     {
     }
 
     ///<summary>
-    ///C++ inline function: constructs the point node list storage from an allocator
+    ///C++ inline function: constructs the point node allocator from an allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.l* ConstructAllocator(std.l * p, std.e * __unnamed000)
+    public static std.point_node_allocator* ConstructAllocator(std.point_node_allocator * p, std.point_allocator * __unnamed000)
     {
         return p;
     }
@@ -1558,15 +1558,15 @@ internal unsafe partial class Module
     ///C++ inline function: destroys the point held by the node _Ptr; nothing to do
     /// <param name="_Ptr">Argument _Ptr</param>
     /// </summary>
-    public static void FreeNode(std.i._Node * _Ptr)
+    public static void FreeNode(std.point_list_storage._Node * _Ptr)
     {
     }
 
     ///<summary>
-    ///C++ inline function: constructs the item node list storage from an allocator
+    ///C++ inline function: constructs the item node allocator from an allocator
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.v* ConstructAllocator(std.v * p, std.q * __unnamed000)
+    public static std.item_node_allocator* ConstructAllocator(std.item_node_allocator * p, std.item_allocator * __unnamed000)
     {
         return p;
     }
@@ -1578,7 +1578,7 @@ internal unsafe partial class Module
     /// <param name="_First">Argument _First</param>
     /// <param name="_Last">Argument _Last</param>
     /// </summary>
-    public static void InsertRange(std.f * p, std.f.iterator _Where, std.f.const_iterator _First, std.f.const_iterator _Last)
+    public static void InsertRange(std.point_list * p, std.point_list.iterator _Where, std.point_list.const_iterator _First, std.point_list.const_iterator _Last)
     {
         // The tag only selects the forward-iterator insert path, as for the item list.
         std.forward_iterator_tag t = default(std.forward_iterator_tag);
@@ -1592,14 +1592,14 @@ internal unsafe partial class Module
     /// <param name="_First">Argument _First</param>
     /// <param name="_Last">Argument _Last</param>
     /// </summary>
-    public static void InsertRange(std.f * p, std.f.iterator _Where, std.f.const_iterator _First, std.f.const_iterator _Last, std.forward_iterator_tag __unnamed003)
+    public static void InsertRange(std.point_list * p, std.point_list.iterator _Where, std.point_list.const_iterator _First, std.point_list.const_iterator _Last, std.forward_iterator_tag __unnamed003)
     {
-        std.i._Node* m0 = (std.i._Node*)(*((int*)&_Where));
-        for (; NotEqual(&_First, &_Last); ConstructIterator(&_First, (std.i._Node*)(*((int*)NextNode(IteratorNode(&_First))))))
+        std.point_list_storage._Node* m0 = (std.point_list_storage._Node*)(*((int*)&_Where));
+        for (; NotEqual(&_First, &_Last); ConstructIterator(&_First, (std.point_list_storage._Node*)(*((int*)NextNode(IteratorNode(&_First))))))
         {
             // As for items: each copy goes between _Where and the node before it.
-            std.i._Node* m1 = (std.i._Node*)(*((int*)PrevNode(m0)));
-            std.i._Node* t = BuyNodes((std.l*)p, 1);
+            std.point_list_storage._Node* m1 = (std.point_list_storage._Node*)(*((int*)PrevNode(m0)));
+            std.point_list_storage._Node* t = BuyNodes((std.point_node_allocator*)p, 1);
             ConstructLink(NextNode(t), &m0);
             ConstructLink(PrevNode(t), &m1);
             *NodeValue(t) = *IteratorValue(&_First);
@@ -1613,7 +1613,7 @@ internal unsafe partial class Module
     ///C++ inline function: destroys the item node and frees it when bit 0 of t is set
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void* DeleteObject(std.r._Node * p, uint t)
+    public static void* DeleteObject(std.item_list_storage._Node * p, uint t)
     {
         // Destroys the item inside the node first, then frees the node only when bit 0 of t is
         // set.
@@ -1626,14 +1626,14 @@ internal unsafe partial class Module
     ///C++ inline function: destroys the AutoScanItem held by the node p
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static void DestroyNodeItem(std.r._Node * p)
+    public static void DestroyNodeItem(std.item_list_storage._Node * p)
     {
-        std.r._Node* t;
+        std.item_list_storage._Node* t;
         // The item sits 8 bytes into its node, after the next and previous links, and its point
         // list 40 bytes further.
-        std.r._Node* m0 = (std.r._Node*)((byte*)p + 8);
-        t = (std.r._Node*)((byte*)m0 + 40);
-        Clear((std.f*)t);
+        std.item_list_storage._Node* m0 = (std.item_list_storage._Node*)((byte*)p + 8);
+        t = (std.item_list_storage._Node*)((byte*)m0 + 40);
+        Clear((std.point_list*)t);
         // The head node of the item's point list is freed last, after its elements are cleared.
         delete((void*)(*((int*)((byte*)t + 4))));
         *((int*)((byte*)t + 4)) = 0;
@@ -1643,7 +1643,7 @@ internal unsafe partial class Module
     ///C++ inline function: iterator_category _Iter_cat(_Iter _Iter)
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.bidirectional_iterator_tag* IteratorCategory(std.bidirectional_iterator_tag * p, std.c.const_iterator * __unnamed000)
+    public static std.bidirectional_iterator_tag* IteratorCategory(std.bidirectional_iterator_tag * p, std.item_list.const_iterator * __unnamed000)
     {
         return p;
     }
@@ -1652,7 +1652,7 @@ internal unsafe partial class Module
     ///C++ inline function: iterator_category _Iter_cat(_Iter _Iter)
     /// <param name="p">Pointer to the instance on which to operate.</param>
     /// </summary>
-    public static std.bidirectional_iterator_tag* IteratorCategory(std.bidirectional_iterator_tag * p, std.f.const_iterator * __unnamed000)
+    public static std.bidirectional_iterator_tag* IteratorCategory(std.bidirectional_iterator_tag * p, std.point_list.const_iterator * __unnamed000)
     {
         return p;
     }

@@ -7,30 +7,30 @@ namespace std
 {
     // Allocators, iterator tags and list bases: empty.
     [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct _String_base { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct a { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct d { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct e { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct h { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct j { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct k { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct l { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct m { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct q { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct u { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct v { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct z { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct aa { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct allocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct char_allocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct point_allocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct _String_val { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct point_list_base { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct point_list_value { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct point_node_allocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct point_link_allocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct item_allocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct item_list_base { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct item_node_allocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct item_list_value { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct item_link_allocator { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct forward_iterator_tag { }
     [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct bidirectional_iterator_tag { }
 
     // std::string: chars inline at 4 while capacity < 16, else pointer at 4; size at 20; capacity at 24.
-    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct b { }
+    [StructLayout(LayoutKind.Sequential, Size = 28)] internal struct basic_string { }
 
     [StructLayout(LayoutKind.Sequential, Size = 40)] internal struct logic_error { }
 
     // list<AutoScanItem>: head node pointer at 4, size at 8; an iterator is a node pointer.
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct c
+    internal struct item_list
     {
         [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct iterator { }
         [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct const_iterator { }
@@ -38,7 +38,7 @@ namespace std
 
     // list<ItemPOINT>: the same layout.
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct f
+    internal struct point_list
     {
         [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct iterator { }
         [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct const_iterator { }
@@ -46,13 +46,13 @@ namespace std
 
     // List nodes: next at 0, previous at 4, value at 8.
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal struct i
+    internal struct point_list_storage
     {
         [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct _Node { }
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal struct r
+    internal struct item_list_storage
     {
         [StructLayout(LayoutKind.Sequential, Size = 64)] internal struct _Node { }
     }
@@ -73,10 +73,10 @@ internal struct CUnmanagedAutoScan
 // x at 0, y at 4.
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ItemPOINT { }
 
-// The vtable pointer at 0, the GC handle (g) at 4.
+// The vtable pointer at 0, the GC handle (gcroot) at 4.
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct Feedback { }
 
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct g { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct gcroot { }
 
 [StructLayout(LayoutKind.Sequential, Size = 12)] internal struct exception { }
 

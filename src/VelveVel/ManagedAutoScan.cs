@@ -270,7 +270,7 @@ namespace VelveVel
 		{
 			tagPixelLevel tag;
 			byte* t = (byte*)&tag;
-			std.c items;
+			std.item_list items;
 			sbyte* err = null;
 			bool found;
 			lMaxROISize  = setting.lMaxROISize;
@@ -283,8 +283,8 @@ namespace VelveVel
 			*((int*)(t + 20))   = setting.iProcMode;
 			*((int*)(t + 24))   = setting.iDebugFlag;
 			*(t + 28)           = (byte)(setting.bGetHoles || GetRegHoles ? 1 : 0);
-			ConstructString((std.b*)(t + 32), setting.TrainingFile);
-			ConstructString((std.b*)(t + 60), setting.ImageFile);
+			ConstructString((std.basic_string*)(t + 32), setting.TrainingFile);
+			ConstructString((std.basic_string*)(t + 60), setting.ImageFile);
 			*((int*)(t + 88))   = setting.imageDim.x;
 			*((int*)(t + 92))   = setting.imageDim.y;
 			Module.ConstructList(&items);
@@ -298,8 +298,8 @@ namespace VelveVel
 			{
 				found = Module.ScanPixelLevel((CUnmanagedAutoScan*)m_pUnManagedAutoScan, tag, &err, &items, ix, iy, lMaxROISize, lMaxROICount);
 			}
-			Module.DestroyString((std.b*)(t + 32));
-			Module.DestroyString((std.b*)(t + 60));
+			Module.DestroyString((std.basic_string*)(t + 32));
+			Module.DestroyString((std.basic_string*)(t + 60));
 			ix2 = TakeRaw(ix);
 			iy2 = TakeRaw(iy);
 			TakeItems(found, err, &items);
@@ -313,19 +313,19 @@ namespace VelveVel
 		{
 			tagObject tag;
 			byte* t = (byte*)&tag;
-			std.c items;
+			std.item_list items;
 			sbyte* err = null;
 			*((int*)t)          = setting.iMinROISize;
 			*((int*)(t + 4))    = setting.iClasChoice;
 			*((float*)(t + 8))  = setting.fLLROffset;
 			*((float*)(t + 12)) = setting.fNumMode;
 			*((int*)(t + 16))   = setting.iDebugFlag;
-			ConstructString((std.b*)(t + 20), setting.TrainingFile);
+			ConstructString((std.basic_string*)(t + 20), setting.TrainingFile);
 			Module.ConstructList(&items);
 			int* ix = NewRaw();
 			int* iy = NewRaw();
 			bool found = Module.ScanObject((CUnmanagedAutoScan*)m_pUnManagedAutoScan, tag, &err, &items, ix, iy, lMaxROISize, lMaxROICount);
-			Module.DestroyString((std.b*)(t + 20));
+			Module.DestroyString((std.basic_string*)(t + 20));
 			ix2 = TakeRaw(ix);
 			iy2 = TakeRaw(iy);
 			TakeItems(found, err, &items);
@@ -340,7 +340,7 @@ namespace VelveVel
 		{
 			tagSubImage tag;
 			byte* t = (byte*)&tag;
-			std.c items;
+			std.item_list items;
 			sbyte* err = null;
 			*((int*)t)          = setting.iMinROISize;
 			*((int*)(t + 4))    = setting.iSubImageSize;
@@ -348,13 +348,13 @@ namespace VelveVel
 			*((float*)(t + 12)) = setting.fLLROffset;
 			*((float*)(t + 16)) = setting.fNumMode;
 			*((int*)(t + 20))   = setting.iDebugFlag;
-			ConstructString((std.b*)(t + 24), setting.TrainingFile);
+			ConstructString((std.basic_string*)(t + 24), setting.TrainingFile);
 			Module.ConstructList(&items);
 			int* ic = NewRaw();
 			int* ix = NewRaw();
 			int* iy = NewRaw();
 			bool found = Module.ScanSubImage((CUnmanagedAutoScan*)m_pUnManagedAutoScan, tag, &err, &items, ic, ix, iy, lMaxROICount, lMaxROISize, lMaxROICount);
-			Module.DestroyString((std.b*)(t + 24));
+			Module.DestroyString((std.basic_string*)(t + 24));
 			ic2 = TakeRaw(ic);
 			ix2 = TakeRaw(ix);
 			iy2 = TakeRaw(iy);
@@ -421,7 +421,7 @@ namespace VelveVel
 		#region Private Methods
 
 		// Builds at p a std::string holding s; Module.DestroyString frees it.
-		private static void ConstructString(std.b* p, string s)
+		private static void ConstructString(std.basic_string* p, string s)
 		{
 			IntPtr t = Marshal.StringToHGlobalAnsi(s);
 			Module.ConstructString(p, (sbyte*)t);
@@ -431,7 +431,7 @@ namespace VelveVel
 		// ScanByName when byName is set, else ScanByPath.
 		private void ScanFile(string file, bool byName)
 		{
-			std.c items;
+			std.item_list items;
 			sbyte* err = null;
 			IntPtr t = Marshal.StringToHGlobalAnsi(file);
 			Module.ConstructList(&items);
@@ -460,13 +460,13 @@ namespace VelveVel
 
 		// Rebuilds regions from the items that a scan found, or throws the scan's message; the
 		// native list is destroyed either way.
-		private void TakeItems(bool found, sbyte* err, std.c* items)
+		private void TakeItems(bool found, sbyte* err, std.item_list* items)
 		{
-			std.r._Node* head = (std.r._Node*)(*((int*)((byte*)items + 4)));
+			std.item_list_storage._Node* head = (std.item_list_storage._Node*)(*((int*)((byte*)items + 4)));
 			if (found)
 			{
 				regions = new ArrayList();
-				for (std.r._Node* t = (std.r._Node*)(*((int*)Module.NextNode(head))); t != head; t = (std.r._Node*)(*((int*)Module.NextNode(t))))
+				for (std.item_list_storage._Node* t = (std.item_list_storage._Node*)(*((int*)Module.NextNode(head))); t != head; t = (std.item_list_storage._Node*)(*((int*)Module.NextNode(t))))
 				{
 					byte* item = (byte*)Module.NodeValue(t);
 					ManagedRegion region  = new ManagedRegion();
@@ -480,8 +480,8 @@ namespace VelveVel
 					region.RegionBelongTo = *((int*)(item + 28));
 					region.dProbability   = (float)*((double*)(item + 32));
 					// The outline: the point list at 40, whose head node pointer is at 44.
-					std.i._Node* points = (std.i._Node*)(*((int*)(item + 44)));
-					for (std.i._Node* p = (std.i._Node*)(*((int*)Module.NextNode(points))); p != points; p = (std.i._Node*)(*((int*)Module.NextNode(p))))
+					std.point_list_storage._Node* points = (std.point_list_storage._Node*)(*((int*)(item + 44)));
+					for (std.point_list_storage._Node* p = (std.point_list_storage._Node*)(*((int*)Module.NextNode(points))); p != points; p = (std.point_list_storage._Node*)(*((int*)Module.NextNode(p))))
 					{
 						int* point = (int*)Module.NodeValue(p);
 						region.points.Add(new XTPoint(point[0], point[1]));
