@@ -12,26 +12,26 @@ internal unsafe partial class Module
     [DllImport("libc")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void* memmove(void* p0, void* p1, uint p2);
+    public static extern void* memmove(void* dest, void* src, uint count);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void delete(void* p0);
+    public static extern void delete(void* p);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void* @new(uint p0);
+    public static extern void* @new(uint size);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern CUnmanagedAutoScan.CFeedback* ConstructFeedback(CUnmanagedAutoScan.CFeedback* p0);
+    public static extern CUnmanagedAutoScan.CFeedback* ConstructFeedback(CUnmanagedAutoScan.CFeedback* p);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void StringLengthError(std._String_base* p0);
+    public static extern void StringLengthError(std._String_base* p);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -59,22 +59,22 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void StringRangeError(std._String_base* p0);
+    public static extern void StringRangeError(std._String_base* p);
 
     [DllImport("libc")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern uint strlen(sbyte* p0);
+    public static extern uint strlen(sbyte* str);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern CUnmanagedAutoScan* ConstructScanner(CUnmanagedAutoScan* p0, CUnmanagedAutoScan.CFeedback* p1);
+    public static extern CUnmanagedAutoScan* ConstructScanner(CUnmanagedAutoScan* p, CUnmanagedAutoScan.CFeedback* feedback);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void DestroyScanner(CUnmanagedAutoScan* p0);
+    public static extern void DestroyScanner(CUnmanagedAutoScan* p);
 
     /// <summary>
     /// The native result is a one-byte bool, so it is marshalled as U1 rather than a four-byte
@@ -84,17 +84,17 @@ internal unsafe partial class Module
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool Scan(CUnmanagedAutoScan* p0, sbyte* p1, sbyte** p2, int p3, sbyte** p4);
+    public static extern bool Scan(CUnmanagedAutoScan* p, sbyte* image, sbyte** trainingFiles, int count, sbyte** err);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void* AllocateRaw(uint p0);
+    public static extern void* AllocateRaw(uint size);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void ReleaseScanner(CUnmanagedAutoScan* p0);
+    public static extern void ReleaseScanner(CUnmanagedAutoScan* p);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -103,7 +103,7 @@ internal unsafe partial class Module
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void FreeRaw(void* p0);
+    public static extern void FreeRaw(void* p);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -117,37 +117,37 @@ internal unsafe partial class Module
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool ScanPixelLevel(CUnmanagedAutoScan* p0, tagPixelLevel p1, sbyte** p2, std.item_list* p3, int* p4, int* p5, int p6, int p7);
+    public static extern bool ScanPixelLevel(CUnmanagedAutoScan* p, tagPixelLevel tag, sbyte** err, std.item_list* items, int* ix, int* iy, int lMaxROISize, int lMaxROICount);
 
     [DllImport("AutoScanLib", EntryPoint = "ScanPixelLevelUnlimited")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool ScanPixelLevel(CUnmanagedAutoScan* p0, tagPixelLevel p1, sbyte** p2, std.item_list* p3);
+    public static extern bool ScanPixelLevel(CUnmanagedAutoScan* p, tagPixelLevel tag, sbyte** err, std.item_list* items);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool ScanSubImage(CUnmanagedAutoScan* p0, tagSubImage p1, sbyte** p2, std.item_list* p3, int* p4, int* p5, int* p6, int p7, int p8, int p9);
+    public static extern bool ScanSubImage(CUnmanagedAutoScan* p, tagSubImage tag, sbyte** err, std.item_list* items, int* ic, int* ix, int* iy, int nCount, int lMaxROISize, int lMaxROICount);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool ScanByName(CUnmanagedAutoScan* p0, sbyte* p1, sbyte** p2, std.item_list* p3);
+    public static extern bool ScanByName(CUnmanagedAutoScan* p, sbyte* name, sbyte** err, std.item_list* items);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool ScanObject(CUnmanagedAutoScan* p0, tagObject p1, sbyte** p2, std.item_list* p3, int* p4, int* p5, int p6, int p7);
+    public static extern bool ScanObject(CUnmanagedAutoScan* p, tagObject tag, sbyte** err, std.item_list* items, int* ix, int* iy, int lMaxROISize, int lMaxROICount);
 
     [DllImport("AutoScanLib")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public static extern bool ScanByPath(CUnmanagedAutoScan* p0, sbyte* p1, sbyte** p2, std.item_list* p3);
+    public static extern bool ScanByPath(CUnmanagedAutoScan* p, sbyte* path, sbyte** err, std.item_list* items);
 
     ///<summary>
     ///C++ inline function: copies the character at _Right into _Left
