@@ -223,9 +223,9 @@ internal unsafe partial class Module
         *((int*)((byte*)p + 20)) = 0;
         *((sbyte*)((byte*)p + 4)) = 0;
         // Starts from the empty inline state (capacity 15, size 0, zero first char) so the
-        // assignment sees a valid empty string; 4294967295 as the count means copy all of _Right
+        // assignment sees a valid empty string; uint.MaxValue as the count means copy all of _Right
         // from position 0.
-        AssignString(p, _Right, 0, 4294967295u);
+        AssignString(p, _Right, 0, uint.MaxValue);
         return p;
     }
 
@@ -389,7 +389,7 @@ internal unsafe partial class Module
     /// </summary>
     public static uint MaxSize(std.char_allocator * p)
     {
-        return 4294967295u;
+        return uint.MaxValue;
     }
 
     ///<summary>
