@@ -591,16 +591,16 @@ internal unsafe partial class Module
     /// </summary>
     public static void Clear(std.point_list * p)
     {
-        std.point_list_storage._Node* m0 = (std.point_list_storage._Node*)(*((int*)((byte*)p + 4)));
-        std.point_list_storage._Node* t = (std.point_list_storage._Node*)(*((int*)NextNode(m0)));
-        ConstructLink(NextNode(m0), &m0);
-        ConstructLink(PrevNode(m0), &m0);
+        std.point_list_storage._Node* head = (std.point_list_storage._Node*)(*((int*)((byte*)p + 4)));
+        std.point_list_storage._Node* node = (std.point_list_storage._Node*)(*((int*)NextNode(head)));
+        ConstructLink(NextNode(head), &head);
+        ConstructLink(PrevNode(head), &head);
         *((int*)((byte*)p + 8)) = 0;
-        while (t != m0)
+        while (node != head)
         {
-            std.point_list_storage._Node* m1 = (std.point_list_storage._Node*)(*((int*)NextNode(t)));
-            DeleteNode((std.point_node_allocator*)p, t, 1);
-            t = m1;
+            std.point_list_storage._Node* next = (std.point_list_storage._Node*)(*((int*)NextNode(node)));
+            DeleteNode((std.point_node_allocator*)p, node, 1);
+            node = next;
         }
     }
 
@@ -611,14 +611,14 @@ internal unsafe partial class Module
     /// </summary>
     public static std.point_list* ConstructList(std.point_list * p, std.point_list * _Right)
     {
-        std.point_list.iterator t;
-        std.point_list.const_iterator m0;
-        std.point_list.const_iterator m1;
+        std.point_list.iterator where;
+        std.point_list.const_iterator first;
+        std.point_list.const_iterator last;
         ConstructList(p);
-        End(p, &t);
-        End(_Right, &m1);
-        ConstructIterator(&m0, (std.point_list_storage._Node*)(*((int*)NextNode(IteratorNode(&m1)))));
-        InsertRange(p, t, m0, m1);
+        End(p, &where);
+        End(_Right, &last);
+        ConstructIterator(&first, (std.point_list_storage._Node*)(*((int*)NextNode(IteratorNode(&last)))));
+        InsertRange(p, where, first, last);
         return p;
     }
 
@@ -846,18 +846,18 @@ internal unsafe partial class Module
     /// </summary>
     public static void Clear(std.item_list * p)
     {
-        std.item_list_storage._Node* m0 = (std.item_list_storage._Node*)(*((int*)((byte*)p + 4)));
-        std.item_list_storage._Node* t = (std.item_list_storage._Node*)(*((int*)NextNode(m0)));
-        ConstructLink(NextNode(m0), &m0);
-        ConstructLink(PrevNode(m0), &m0);
+        std.item_list_storage._Node* head = (std.item_list_storage._Node*)(*((int*)((byte*)p + 4)));
+        std.item_list_storage._Node* node = (std.item_list_storage._Node*)(*((int*)NextNode(head)));
+        ConstructLink(NextNode(head), &head);
+        ConstructLink(PrevNode(head), &head);
         *((int*)((byte*)p + 8)) = 0;
-        while (t != m0)
+        while (node != head)
         {
-            std.item_list_storage._Node* m1 = (std.item_list_storage._Node*)(*((int*)NextNode(t)));
+            std.item_list_storage._Node* next = (std.item_list_storage._Node*)(*((int*)NextNode(node)));
             // Each item's outline goes with it.
-            FreeNode((std.item_node_allocator*)p, t);
-            DeleteNode((std.item_node_allocator*)p, t, 1);
-            t = m1;
+            FreeNode((std.item_node_allocator*)p, node);
+            DeleteNode((std.item_node_allocator*)p, node, 1);
+            node = next;
         }
     }
 
@@ -1330,15 +1330,15 @@ internal unsafe partial class Module
     public static void Grow(std.basic_string * p, uint _Newsize)
     {
         if (MaxSize(p) < _Newsize) StringLengthError((std._String_base*)p);
-        uint m0 = (uint)(*((int*)((byte*)p + 24)));
-        if (m0 < _Newsize)
+        uint capacity = (uint)(*((int*)((byte*)p + 24)));
+        if (capacity < _Newsize)
         {
             // The new capacity is _Newsize with its low four bits set, and the buffer holds one
             // more char for the terminating zero. The old chars are not kept: every caller
             // overwrites them.
-            sbyte* t = Allocate((std.char_allocator*)p, (_Newsize | 15u) + 1);
-            if (16u <= m0) Deallocate((std.char_allocator*)p, StringPointer(p), m0 + 1);
-            *((int*)((byte*)p + 4)) = (int)t;
+            sbyte* chars = Allocate((std.char_allocator*)p, (_Newsize | 15u) + 1);
+            if (16u <= capacity) Deallocate((std.char_allocator*)p, StringPointer(p), capacity + 1);
+            *((int*)((byte*)p + 4)) = (int)chars;
             *((int*)((byte*)p + 24)) = (int)(_Newsize | 15u);
         }
     }
@@ -1392,38 +1392,38 @@ internal unsafe partial class Module
     /// </summary>
     public static bool StringInside(std.basic_string * p, sbyte * _Ptr)
     {
-        sbyte* t;
-        uint m0;
-        sbyte* m1;
-        sbyte* m2;
+        sbyte* chars;
+        uint capacity;
+        sbyte* field;
+        sbyte* start;
         // The capacity is read once and reused for both branches below, so the same layout rule
         // picks both the start of the buffer and the base for the end bound.
-        m0 = (uint)(*((int*)((byte*)p + 24)));
-        if (16 <= m0)
+        capacity = (uint)(*((int*)((byte*)p + 24)));
+        if (16 <= capacity)
         {
-            m1 = (sbyte*)((byte*)p + 4);
-            m2 = (sbyte*)(*((int*)m1));
+            field = (sbyte*)((byte*)p + 4);
+            start = (sbyte*)(*((int*)field));
         }
         else
         {
-            m1 = (sbyte*)((byte*)p + 4);
-            m2 = m1;
+            field = (sbyte*)((byte*)p + 4);
+            start = field;
         }
         // A pointer below the buffer start is outside at once; otherwise it is inside only if it
         // is below start plus size, so the terminating zero and unused capacity count as outside.
-        if (!((uint)_Ptr < (uint)m2))
+        if (!((uint)_Ptr < (uint)start))
         {
-            if (16 <= m0)
+            if (16 <= capacity)
             {
-                t = (sbyte*)(*((int*)m1));
+                chars = (sbyte*)(*((int*)field));
             }
             else
             {
-                t = m1;
+                chars = field;
             }
             // With a size of 5 and a buffer at 1000, addresses 1000 to 1004 are inside and 1005 is
             // not.
-            return (uint)_Ptr < (uint)(t + *((int*)((byte*)p + 20)));
+            return (uint)_Ptr < (uint)(chars + *((int*)((byte*)p + 20)));
         }
         return false;
     }
@@ -1452,15 +1452,15 @@ internal unsafe partial class Module
     /// </summary>
     public static void InsertRange(std.item_list * p, std.item_list.iterator _Where, std.item_list.const_iterator _First, std.item_list.const_iterator _Last, std.forward_iterator_tag __unnamed003)
     {
-        std.item_list_storage._Node* m0 = (std.item_list_storage._Node*)(*((int*)&_Where));
+        std.item_list_storage._Node* where = (std.item_list_storage._Node*)(*((int*)&_Where));
         for (; NotEqual(&_First, &_Last); ConstructIterator(&_First, (std.item_list_storage._Node*)(*((int*)NextNode(IteratorNode(&_First))))))
         {
             // Each copy goes between _Where and the node before it.
-            std.item_list_storage._Node* m1 = (std.item_list_storage._Node*)(*((int*)PrevNode(m0)));
-            std.item_list_storage._Node* t = ConstructNode(BuyNodes((std.item_node_allocator*)p, 1), m0, m1, IteratorValue(&_First));
+            std.item_list_storage._Node* prev = (std.item_list_storage._Node*)(*((int*)PrevNode(where)));
+            std.item_list_storage._Node* node = ConstructNode(BuyNodes((std.item_node_allocator*)p, 1), where, prev, IteratorValue(&_First));
             *((int*)((byte*)p + 8)) += 1;
-            ConstructLink(PrevNode(m0), &t);
-            ConstructLink(NextNode(m1), &t);
+            ConstructLink(PrevNode(where), &node);
+            ConstructLink(NextNode(prev), &node);
         }
     }
 
@@ -1594,18 +1594,18 @@ internal unsafe partial class Module
     /// </summary>
     public static void InsertRange(std.point_list * p, std.point_list.iterator _Where, std.point_list.const_iterator _First, std.point_list.const_iterator _Last, std.forward_iterator_tag __unnamed003)
     {
-        std.point_list_storage._Node* m0 = (std.point_list_storage._Node*)(*((int*)&_Where));
+        std.point_list_storage._Node* where = (std.point_list_storage._Node*)(*((int*)&_Where));
         for (; NotEqual(&_First, &_Last); ConstructIterator(&_First, (std.point_list_storage._Node*)(*((int*)NextNode(IteratorNode(&_First))))))
         {
             // As for items: each copy goes between _Where and the node before it.
-            std.point_list_storage._Node* m1 = (std.point_list_storage._Node*)(*((int*)PrevNode(m0)));
-            std.point_list_storage._Node* t = BuyNodes((std.point_node_allocator*)p, 1);
-            ConstructLink(NextNode(t), &m0);
-            ConstructLink(PrevNode(t), &m1);
-            *NodeValue(t) = *IteratorValue(&_First);
+            std.point_list_storage._Node* prev = (std.point_list_storage._Node*)(*((int*)PrevNode(where)));
+            std.point_list_storage._Node* node = BuyNodes((std.point_node_allocator*)p, 1);
+            ConstructLink(NextNode(node), &where);
+            ConstructLink(PrevNode(node), &prev);
+            *NodeValue(node) = *IteratorValue(&_First);
             *((int*)((byte*)p + 8)) += 1;
-            ConstructLink(PrevNode(m0), &t);
-            ConstructLink(NextNode(m1), &t);
+            ConstructLink(PrevNode(where), &node);
+            ConstructLink(NextNode(prev), &node);
         }
     }
 
@@ -1628,15 +1628,15 @@ internal unsafe partial class Module
     /// </summary>
     public static void DestroyNodeItem(std.item_list_storage._Node * p)
     {
-        std.item_list_storage._Node* t;
+        std.item_list_storage._Node* points;
         // The item sits 8 bytes into its node, after the next and previous links, and its point
         // list 40 bytes further.
-        std.item_list_storage._Node* m0 = (std.item_list_storage._Node*)((byte*)p + 8);
-        t = (std.item_list_storage._Node*)((byte*)m0 + 40);
-        Clear((std.point_list*)t);
+        std.item_list_storage._Node* item = (std.item_list_storage._Node*)((byte*)p + 8);
+        points = (std.item_list_storage._Node*)((byte*)item + 40);
+        Clear((std.point_list*)points);
         // The head node of the item's point list is freed last, after its elements are cleared.
-        delete((void*)(*((int*)((byte*)t + 4))));
-        *((int*)((byte*)t + 4)) = 0;
+        delete((void*)(*((int*)((byte*)points + 4))));
+        *((int*)((byte*)points + 4)) = 0;
     }
 
     ///<summary>
